@@ -54,8 +54,8 @@ namespace PQ
 
             // The size-9 and size-10W faces are white by design; they are meant for the coloured
             // header cells and are unreadable on a white background.
-            baseFontArial9 = new iTextSharp.text.Font(fontArial, 9, iTextSharp.text.Font.UNDEFINED, BaseColor.WHITE);
-            baseFontArial10W = new iTextSharp.text.Font(fontArial, 10, iTextSharp.text.Font.UNDEFINED, BaseColor.WHITE);
+            baseFontArial9 = new iTextSharp.text.Font(fontArial, 9, iTextSharp.text.Font.UNDEFINED, BaseColor.White);
+            baseFontArial10W = new iTextSharp.text.Font(fontArial, 10, iTextSharp.text.Font.UNDEFINED, BaseColor.White);
             baseFontArial10 = new iTextSharp.text.Font(fontArial, 10);
             baseFontArial13 = new iTextSharp.text.Font(fontArial, 13);
             baseFontCalibri10 = new iTextSharp.text.Font(fontCalibri, 10, iTextSharp.text.Font.BOLD);
@@ -64,8 +64,8 @@ namespace PQ
             // The _zh set keeps the same names, sizes, colours and styles as the English set but
             // swaps every face for SimSun, so getFont can switch language without callers
             // changing.
-            baseFontArial9_zh = new iTextSharp.text.Font(fontSimsun, 9, iTextSharp.text.Font.UNDEFINED, BaseColor.WHITE);
-            baseFontArial10W_zh = new iTextSharp.text.Font(fontSimsun, 10, iTextSharp.text.Font.UNDEFINED, BaseColor.WHITE);
+            baseFontArial9_zh = new iTextSharp.text.Font(fontSimsun, 9, iTextSharp.text.Font.UNDEFINED, BaseColor.White);
+            baseFontArial10W_zh = new iTextSharp.text.Font(fontSimsun, 10, iTextSharp.text.Font.UNDEFINED, BaseColor.White);
             baseFontArial10_zh = new iTextSharp.text.Font(fontSimsun, 10);
             baseFontArial13_zh = new iTextSharp.text.Font(fontSimsun, 13);
             baseFontCalibri10_zh = new iTextSharp.text.Font(fontSimsun, 10, iTextSharp.text.Font.BOLD);
@@ -148,7 +148,9 @@ namespace PQ
             System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap("./Resource/logo.jpg");
             float pw = 125.0F;  //图片宽度
             float ph = 50.0F;  //图片高度
-            iTextSharp.text.Image iTextImg = iTextSharp.text.Image.GetInstance(bitmap, System.Drawing.Imaging.ImageFormat.Jpeg);
+            MemoryStream logoStream = new MemoryStream();
+            bitmap.Save(logoStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            iTextSharp.text.Image iTextImg = iTextSharp.text.Image.GetInstance(logoStream.ToArray());
             // Scales the logo to fit a 125 by 50 pt box while keeping its aspect ratio, so a
             // 500x100 image becomes 125x25.
             iTextImg.ScaleToFit(pw, ph);
@@ -159,7 +161,7 @@ namespace PQ
             PdfPCell imgCell = new PdfPCell(iTextImg);
             imgCell.HorizontalAlignment = Element.ALIGN_RIGHT;
             imgCell.VerticalAlignment = Element.ALIGN_MIDDLE;
-            imgCell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            imgCell.BorderColor = iTextSharp.text.BaseColor.White;
             // Rowspan 4 matches the company, address, name and DB-name cells in the left column;
             // changing the number of text rows needs this changed too.
             imgCell.Rowspan = 4;
@@ -187,7 +189,7 @@ namespace PQ
         {
             PdfPCell titleCell = new PdfPCell();
             titleCell.MinimumHeight = RowHeight;
-            titleCell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            titleCell.BorderColor = iTextSharp.text.BaseColor.White;
             titleCell.BorderWidth = 0;
 
             PdfPTable table = new PdfPTable(2);
@@ -231,7 +233,7 @@ namespace PQ
         {
             PdfPCell titleCell = new PdfPCell();
             titleCell.MinimumHeight = RowHeight;
-            titleCell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            titleCell.BorderColor = iTextSharp.text.BaseColor.White;
             titleCell.BorderWidth = 0;
 
             PdfPTable table = new PdfPTable(2);

@@ -101,7 +101,7 @@ namespace PQ
             cell.MinimumHeight = 25;
             // White borders hide the frame around the full-width title cell, so it reads as a
             // heading rather than a table row.
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             // Each two-column table holds label/value pairs at a 30:70 width ratio. For example,
@@ -146,7 +146,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -183,7 +183,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -224,7 +224,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -257,7 +257,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -303,7 +303,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -394,7 +394,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -493,7 +493,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
 
             PdfPTable table = new PdfPTable(2);
@@ -562,7 +562,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -615,7 +615,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -741,7 +741,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -808,7 +808,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -891,7 +891,7 @@ namespace PQ
         {
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -992,7 +992,7 @@ namespace PQ
 
             PdfPCell cell = new PdfPCell();
             cell.MinimumHeight = 25;
-            cell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            cell.BorderColor = iTextSharp.text.BaseColor.White;
 
             PdfPTable table = new PdfPTable(2);
             table.DefaultCell.MinimumHeight = 25;
@@ -1087,7 +1087,9 @@ namespace PQ
             // pt wide scales to about 409 pt tall.
             float heit = (wit * image.Height) / image.Width;
             // The bitmap is re-encoded as JPEG before it is embedded, so any transparency is lost.
-            iTextSharp.text.Image image1 = iTextSharp.text.Image.GetInstance(image, System.Drawing.Imaging.ImageFormat.Jpeg);
+            MemoryStream imageStream = new MemoryStream();
+            image.Save(imageStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            iTextSharp.text.Image image1 = iTextSharp.text.Image.GetInstance(imageStream.ToArray());
             image1.ScaleToFit(wit, heit);
             // The bitmap is released only after iText has made its own copy; disposing it earlier
             // would make GetInstance fail.

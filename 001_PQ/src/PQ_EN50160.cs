@@ -102,7 +102,7 @@ namespace PQ
                             // is above 0.5 %. Exactly 0.5 % still passes, because the test is a
                             // strict greater-than.
                             double per995 = (countErr + countErr2) * 1.0 / item.values.Count;
-                            item.Measurement_995_Result = per995 > 0.005 ? MeasurementResult.Fail : MeasurementResult.Pass;
+                            item.Measurement_995_Result = per995 > 0.005 ? MeasurementResult.Failed : MeasurementResult.Passed;
 
                             item.Measurement_100_MinValue = (double)_list.Min();
                             item.Measurement_100_MaxValue = (double)_list.Max();
@@ -113,7 +113,7 @@ namespace PQ
                             double per100 = (countErr + countErr2) * 1.0 / item.values.Count;
                             // Any single sample outside the 94 %..104 % band fails this check, so
                             // one outlier is enough to fail the whole period.
-                            item.Measurement_100_Result = per100 > 0 ? MeasurementResult.Fail : MeasurementResult.Pass;
+                            item.Measurement_100_Result = per100 > 0 ? MeasurementResult.Failed : MeasurementResult.Passed;
                         }
                         break;
                     case ValueType.Voltage:
@@ -136,7 +136,7 @@ namespace PQ
                         // More than 5 % of samples outside ±10 % of RatedVoltage fails; exactly 5
                         // % passes. The 100 % band below uses 85 %..110 %, so it shares its upper
                         // limit with this band.
-                        item.Measurement_95_Result = per95 > 0.05 ? MeasurementResult.Fail : MeasurementResult.Pass;
+                        item.Measurement_95_Result = per95 > 0.05 ? MeasurementResult.Failed : MeasurementResult.Passed;
 
                         // The list is ascending, so its first and last elements are the minimum
                         // and maximum. Unlike the frequency branch, no Min()/Max() pass is needed.
@@ -147,7 +147,7 @@ namespace PQ
                         countErr_v = errList_v.Count;
                         countErr2_v = errList2_v.Count;
                         double per100_v = (countErr_v + countErr2_v) * 1.0 / item.values.Count;
-                        item.Measurement_100_Result = per100_v > 0 ? MeasurementResult.Fail : MeasurementResult.Pass;
+                        item.Measurement_100_Result = per100_v > 0 ? MeasurementResult.Failed : MeasurementResult.Passed;
                         break;
                     case ValueType.FlickerPLT:
                         item.Target_95_MinValue = 1;
@@ -161,7 +161,7 @@ namespace PQ
                         item.Measurement_95_MaxValue = (double)_list_f[index];
                         // The limit of 1 is compared directly rather than through
                         // Target_95_MinValue. A 95 % value of exactly 1 passes.
-                        item.Measurement_95_Result = item.Measurement_95_MaxValue > 1 ? MeasurementResult.Fail : MeasurementResult.Pass;
+                        item.Measurement_95_Result = item.Measurement_95_MaxValue > 1 ? MeasurementResult.Failed : MeasurementResult.Passed;
 
                         break;
                     case ValueType.VoltageHarmonic:
@@ -176,7 +176,7 @@ namespace PQ
                         // The pass condition is strictly below the limit, so a 95 % value equal to
                         // the limit fails. The flicker check uses the opposite convention, failing
                         // only above its limit.
-                        item.Measurement_95_Result = item.Measurement_95_Value < item.Target_95_MinValue ? MeasurementResult.Pass : MeasurementResult.Fail;
+                        item.Measurement_95_Result = item.Measurement_95_Value < item.Target_95_MinValue ? MeasurementResult.Passed : MeasurementResult.Failed;
                         
                         break;
                     case ValueType.VoltageInterHarmonic:
@@ -189,7 +189,7 @@ namespace PQ
                         List<double> _list_thd = (item.values.OrderBy(o => o)).ToList();
                         int index_thd = (int)(item.values.Count * 0.95);
                         item.Measurement_95_MaxValue = (double)_list_thd[index_thd];
-                        item.Measurement_95_Result = item.Measurement_95_MaxValue < item.Target_95_MinValue ? MeasurementResult.Pass : MeasurementResult.Fail;
+                        item.Measurement_95_Result = item.Measurement_95_MaxValue < item.Target_95_MinValue ? MeasurementResult.Passed : MeasurementResult.Failed;
                         break;
                     case ValueType.CurrentHarmonic:
                         break;

@@ -67,7 +67,7 @@ namespace GBLibrary
             fontTitle = new Font(baseFontSub, -1, Font.BOLD);
             // The red font takes baseFont's size, so the "unqualified" marks line up in size with
             // the surrounding text.
-            fontRed = new Font(baseFontSub, baseFont.Size, Font.NORMAL, iTextSharp.text.BaseColor.RED);
+            fontRed = new Font(baseFontSub, baseFont.Size, Font.NORMAL, iTextSharp.text.BaseColor.Red);
             fontArial = BaseFont.CreateFont(Application.StartupPath + "\\font\\ariblk.ttf", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
             // fontSimsun refers to the same BaseFont object as baseFontSub rather than loading the
             // file a second time.

@@ -358,7 +358,7 @@ namespace _7760Library
             for (int i = 0; i < num; i++)
             {
                 DataModel n = new DataModel();
-                string LineName = Tools.NewFucName(bytes[i * 17 + 11]);
+                LineName = Tools.NewFucName(bytes[i * 17 + 11]);
                 n.LineName = LineName;
                 n.LineNum = lineNum;
                 byte[] aa = { bytes[i * 17 + 12], bytes[i * 17 + 13], bytes[i * 17 + 14], bytes[i * 17 + 15] };

@@ -32,7 +32,7 @@ namespace Pack
             PdfPCell _topLefCell = new PdfPCell(leftTopImg);
             _topLefCell.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
             _topLefCell.VerticalAlignment = PdfPCell.ALIGN_TOP;
-            _topLefCell.BorderColor = iTextSharp.text.BaseColor.WHITE;
+            _topLefCell.BorderColor = iTextSharp.text.BaseColor.White;
             // The y passed below is the table's top, so its bottom sits 10 points above the top
             // margin line.
             _table.AddCell(_topLefCell);
