@@ -251,9 +251,10 @@ namespace _7760Library
             int LineNum = 0;
 
             // The function code picks the layout. Codes 0x00-0x03, 0x10 and 0x11 hold four phase
-            // blocks of 3-byte samples. Codes 0x20-0x51 hold one phase's VRMS, ARMS and URMS
-            // blocks of 4-byte slots. In every listed code, an even low nibble means 25 samples
-            // and an odd one means 30. Unlisted codes return an empty list.
+            // blocks of 3-byte samples. Codes 0x20-0x41 hold one phase's VRMS, ARMS and URMS
+            // blocks of 4-byte slots, 0x50-0x51 the neutral's VRMS and ARMS only. In every listed
+            // code, an even low nibble means 25 samples and an odd one means 30. Unlisted codes
+            // return an empty list.
             switch (bytes[3])
             {
                 case 0x00:
@@ -618,7 +619,7 @@ namespace _7760Library
                     }
                     break;
                 case 0x50:
-                    // Same single-phase layout for neutral, where only LNValue is filled.
+                    // Neutral: VRMS and ARMS blocks only (no URMS), and only LNValue is filled.
                     NoOfRows = 25;
                     for (int i = 0; i < NoOfRows; i++)
                     {
@@ -644,21 +645,9 @@ namespace _7760Library
                         inrushDataModelList.Add(item);
                         LineNum++;
                     }
-                    for (int i = 0; i < NoOfRows; i++)
-                    {
-                        int index = i * 4 + 6 + NoOfRows * 8;
-                        DataModel item = new DataModel();
-                        item.LineName = "URMS1/2";
-                        item.LineNum = LineNum;
-                        int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
-                        float lnFloat = ln / vrms;
-                        item.LNValue = lnFloat.ToString("F2");
-                        inrushDataModelList.Add(item);
-                        LineNum++;
-                    }
                     break;
                 case 0x51:
-                    // Neutral with 30 slots per block: blocks start at 6, 126 and 246.
+                    // Neutral with 30 slots per block: blocks start at 6 and 126.
                     NoOfRows = 30;
                     for (int i = 0; i < NoOfRows; i++)
                     {
@@ -681,18 +670,6 @@ namespace _7760Library
                         int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
                         float lnFloat = ln / arms;
                         item.LNValue = lnFloat.ToString("F1");
-                        inrushDataModelList.Add(item);
-                        LineNum++;
-                    }
-                    for (int i = 0; i < NoOfRows; i++)
-                    {
-                        int index = i * 4 + 6 + NoOfRows * 8;
-                        DataModel item = new DataModel();
-                        item.LineName = "URMS1/2";
-                        item.LineNum = LineNum;
-                        int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
-                        float lnFloat = ln / vrms;
-                        item.LNValue = lnFloat.ToString("F2");
                         inrushDataModelList.Add(item);
                         LineNum++;
                     }
@@ -1258,7 +1235,7 @@ namespace _7760Library
                     }
                     break;
                 case 0x50:
-                    // Single-phase layout for neutral, where only LNValue is filled.
+                    // Neutral: VRMS and ARMS blocks only (no URMS), and only LNValue is filled.
                     NoOfRows = 25;
                     for (int i = 0; i < NoOfRows; i++)
                     {
@@ -1284,21 +1261,9 @@ namespace _7760Library
                         transientDataModelList.Add(item);
                         LineNum++;
                     }
-                    for (int i = 0; i < NoOfRows; i++)
-                    {
-                        int index = i * 4 + 6 + 5 + NoOfRows * 8;
-                        DataModel item = new DataModel();
-                        item.LineName = "URMS1/2";
-                        item.LineNum = LineNum;
-                        int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
-                        float lnFloat = ln / vrms;
-                        item.LNValue = lnFloat.ToString("F2");
-                        transientDataModelList.Add(item);
-                        LineNum++;
-                    }
                     break;
                 case 0x51:
-                    // Neutral with 30 slots: blocks start at 11, 131 and 251.
+                    // Neutral with 30 slots: blocks start at 11 and 131.
                     NoOfRows = 30;
                     for (int i = 0; i < NoOfRows; i++)
                     {
@@ -1321,18 +1286,6 @@ namespace _7760Library
                         int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
                         float lnFloat = ln / arms;
                         item.LNValue = lnFloat.ToString("F1");
-                        transientDataModelList.Add(item);
-                        LineNum++;
-                    }
-                    for (int i = 0; i < NoOfRows; i++)
-                    {
-                        int index = i * 4 + 6 + 5 + NoOfRows * 8;
-                        DataModel item = new DataModel();
-                        item.LineName = "URMS1/2";
-                        item.LineNum = LineNum;
-                        int ln = ((bytes[index + 1] & 0xFF) << 16) | ((bytes[index + 2] & 0xFF) << 8) | ((bytes[index + 3] & 0xFF));
-                        float lnFloat = ln / vrms;
-                        item.LNValue = lnFloat.ToString("F2");
                         transientDataModelList.Add(item);
                         LineNum++;
                     }

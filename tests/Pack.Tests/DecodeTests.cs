@@ -58,6 +58,25 @@ namespace Pack.Tests
             Assert.Equal(values, string.Join("|", r.LAValue, r.LBValue, r.LCValue, r.LNValue));
         }
 
+        // The neutral views (InrushN, TransientN and their 60 forms) carry a VRMS and an ARMS block only.
+        [Theory]
+        [InlineData(0xE8, 0x50, 25)]
+        [InlineData(0xE7, 0x51, 30)]
+        public void NeutralFrameGivesVoltAndAmpRows(byte type, byte sub, int n)
+        {
+            int h = type == 0xE7 ? 1 : 0;
+            byte[] frame = Frame(type, sub, h == 1 ? Hdr : new byte[0], Fill(n, new byte[] { 0x2B }, U24(23002)), Fill(n, new byte[] { 0x35 }, U24(15)));
+
+            List<DataModel> rows = new DataDecode2().Decode7760Data(frame);
+
+            Assert.Equal(h + 2 * n, rows.Count);
+            Assert.Equal("VRMS1/2", rows[h].LineName);
+            Assert.Equal("230.02", rows[h].LNValue);
+            Assert.Equal("ARMS1/2", rows[h + n].LineName);
+            Assert.Equal("1.5", rows.Last().LNValue);
+            Assert.Null(rows[h].LAValue);
+        }
+
         [Fact]
         public void TestButtonFrameDecodes()
         {
