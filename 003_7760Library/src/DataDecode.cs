@@ -1003,7 +1003,9 @@ namespace _7760Library
             }
             else
             {
-                int num = PinCi / 3;
+                // A phase view carries three groups (VRMS, ARMS, URMS), the neutral view (xxx 4)
+                // only the first two.
+                int num = PinCi / (xxx == 4 ? 2 : 3);
                 for (int j = 0; j < num; j++)
                 {
                     // The 4-byte records start at byte 6, the first byte after the header, and the
@@ -1089,7 +1091,7 @@ namespace _7760Library
                     list.Add(modelt);
 
                 }
-                for (int j = 0; j < num; j++)
+                for (int j = 0; j < PinCi - num - num; j++)
                 {
                     int norNum = (j + num + num) * 4;
                     DataModel modelt = new DataModel();

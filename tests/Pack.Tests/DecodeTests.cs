@@ -87,6 +87,8 @@ namespace Pack.Tests
 
             List<DataModel> rows = new DataDecode().Decode7760Data(frame);
 
+            Assert.Equal(50, rows.Count);
+            Assert.Equal("ARMS1/2", rows[25].LineName);
             Assert.Equal("VRMS1/2", rows[0].LineName);
             Assert.Equal("230.02", rows[0].LNValue);
             Assert.Equal("230.03", rows[3].LNValue);
