@@ -1369,9 +1369,9 @@ namespace Pack
         /// <returns>时间字符串</returns>
         public static string ConvertToTime(TimeStampType type, long timeStamp)
         {
-            // The base is the Unix epoch, 1970-01-01, shifted into local time. Every result is
-            // therefore a local-time string.
-            System.DateTime time = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+            // The base is the Unix epoch, 1970-01-01 UTC; the sum is converted to local time with
+            // the offset in force at that moment, so every result is a local-time string.
+            System.DateTime time = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
             long result = 0;
             switch (type)
             {
@@ -1398,7 +1398,7 @@ namespace Pack
             // A type outside the three cases leaves result at 0, and the epoch base itself is
             // returned.
             var l = new TimeSpan(result);
-            time = time.Add(l);
+            time = time.Add(l).ToLocalTime();
             // HH gives a 24-hour clock.
             return time.ToString("yyyy-MM-dd HH:mm:ss");
         }

@@ -211,9 +211,9 @@ namespace Pack
                         {
                             TimeSpan ts = DateTime.Now.Subtract(SampleTime);
                             // The colons are escaped because a TimeSpan custom format treats an
-                            // unescaped ':' as invalid. "hh" shows only the hours part, so 25 h 3
-                            // min displays as "01:03:00".
-                            this.lblSampleTime.Content = ts.ToString("hh\\:mm\\:ss");
+                            // unescaped ':' as invalid. The hours are the total hours, so 25 h 3
+                            // min displays as "25:03:00".
+                            this.lblSampleTime.Content = ((int)ts.TotalHours).ToString("00") + ts.ToString("\\:mm\\:ss");
                             for (int i = 0; i < holeRows.Count; i++)
                             {
                                 // NickName is the key matched against the device's LineName. A row
@@ -337,9 +337,9 @@ namespace Pack
                                             double.TryParse(dataModelTemp.LAValue, out L1KWData);
                                             double.TryParse(dataModelTemp.LBValue, out L2KWData);
                                             double.TryParse(dataModelTemp.LCValue, out L3KWData);
-                                            totalKWL1 = totalKWL1 + L1KWData;
-                                            totalKWL2 = totalKWL2 + L2KWData;
-                                            totalKWL3 = totalKWL3 + L3KWData;
+                                            totalKWL1 = totalKWL1 + Math.Abs(L1KWData);
+                                            totalKWL2 = totalKWL2 + Math.Abs(L2KWData);
+                                            totalKWL3 = totalKWL3 + Math.Abs(L3KWData);
 
                                             holdRows[i].Value1d = totalKWL1 / 3600;
                                             holdRows[i].Value1 = holdRows[i].Value1d.ToString("F3");
@@ -361,9 +361,9 @@ namespace Pack
                                             double.TryParse(dataModelTemp.LAValue, out L1KVAData);
                                             double.TryParse(dataModelTemp.LBValue, out L2KVAData);
                                             double.TryParse(dataModelTemp.LCValue, out L3KVAData);
-                                            totalKVAL1 = totalKVAL1 + L1KVAData;
-                                            totalKVAL2 = totalKVAL2 + L2KVAData;
-                                            totalKVAL3 = totalKVAL3 + L3KVAData;
+                                            totalKVAL1 = totalKVAL1 + Math.Abs(L1KVAData);
+                                            totalKVAL2 = totalKVAL2 + Math.Abs(L2KVAData);
+                                            totalKVAL3 = totalKVAL3 + Math.Abs(L3KVAData);
 
                                             holdRows[i].Value1d = totalKVAL1 / 3600;
                                             holdRows[i].Value1 = holdRows[i].Value1d.ToString("F3");
@@ -385,9 +385,9 @@ namespace Pack
                                             double.TryParse(dataModelTemp.LAValue, out L1KVARData);
                                             double.TryParse(dataModelTemp.LBValue, out L2KVARData);
                                             double.TryParse(dataModelTemp.LCValue, out L3KVARData);
-                                            totalKVARL1 = totalKVARL1 + L1KVARData;
-                                            totalKVARL2 = totalKVARL2 + L2KVARData;
-                                            totalKVARL3 = totalKVARL3 + L3KVARData;
+                                            totalKVARL1 = totalKVARL1 + Math.Abs(L1KVARData);
+                                            totalKVARL2 = totalKVARL2 + Math.Abs(L2KVARData);
+                                            totalKVARL3 = totalKVARL3 + Math.Abs(L3KVARData);
 
                                             holdRows[i].Value1d = totalKVARL1 / 3600;
                                             holdRows[i].Value1 = holdRows[i].Value1d.ToString("F3");

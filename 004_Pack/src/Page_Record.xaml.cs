@@ -863,18 +863,6 @@ namespace Pack
 
                     btnSelect.IsChecked = false;
                     UpdataListView(3);
-                    // The energy sums are reset only here, when Energy is chosen. Starting and
-                    // stopping several recordings without reselecting Energy keeps adding to the
-                    // same totals.
-                    totalKWL1 = 0;
-                    totalKVAL1 = 0;
-                    totalKVARL1 = 0;
-                    totalKWL2 =0;
-                    totalKVAL2 =0;
-                    totalKVARL2 =0;
-                    totalKWL3 =0;
-                    totalKVAL3 =0;
-                    totalKVARL3 =0;
                     break;
             }
         }
@@ -888,6 +876,16 @@ namespace Pack
                 // This drops snapshots left over from a previous recording or an opened file, so
                 // the live chart starts empty.
                 storageData.Clear();
+                // Each recording sums its energy from zero.
+                totalKWL1 = 0;
+                totalKVAL1 = 0;
+                totalKVARL1 = 0;
+                totalKWL2 =0;
+                totalKVAL2 =0;
+                totalKVARL2 =0;
+                totalKWL3 =0;
+                totalKVAL3 =0;
+                totalKVARL3 =0;
                 btnReturn.Visibility = Visibility.Collapsed;
 
                 IsRunning = true;

@@ -278,10 +278,10 @@ namespace Pack
                                         {
                                             if (btnRMS.IsChecked == true)
                                             {
-                                                lblScopeL1.Content = string.Format("{0} V", dataModels[6].LAValue);
-                                                lblScopeL2.Content = string.Format("{0} V", dataModels[6].LBValue);
-                                                lblScopeL3.Content = string.Format("{0} V", dataModels[6].LCValue);
-                                                lblScopeL4.Content = string.Format("{0} V", dataModels[6].LNValue);
+                                                lblScopeL1.Content = string.Format("{0} V", dataModels[4].LAValue);
+                                                lblScopeL2.Content = string.Format("{0} V", dataModels[4].LBValue);
+                                                lblScopeL3.Content = string.Format("{0} V", dataModels[4].LCValue);
+                                                lblScopeL4.Content = string.Format("{0} V", dataModels[4].LNValue);
                                             }
                                             if (btnCF.IsChecked == true)
                                             {
@@ -299,8 +299,8 @@ namespace Pack
                                                 lblScopeL3.Content = string.Format("{0} %f", dataModels[13].LCValue);
                                                 lblScopeL4.Content = string.Format("{0} %f", dataModels[13].LNValue);
                                             }
-                                            // The bottom readouts here come from row 4, while the
-                                            // RMS labels above still use row 6.
+                                            // The bottom readouts and the RMS labels above both
+                                            // show the U magnitudes of row 4.
                                             lblValue1.Content = string.Format("U1={0}V", dataModels[4].LAValue);
                                             lblValue2.Content = string.Format("U2={0}V", dataModels[4].LBValue);
                                             lblValue3.Content = string.Format("U3={0}V", dataModels[4].LCValue);
@@ -353,8 +353,9 @@ namespace Pack
                                         }
                                     }
                                     break;
-                                // Current view. Rows 7, 9 and 12 feed the readouts, row 0 feeds
-                                // the bottom labels, and lineType 1 is passed to DrawLine.
+                                // Current view. Rows 7, 9 and 12 feed the readouts, row 2 (the
+                                // current magnitudes) feeds the bottom labels, and lineType 1 is
+                                // passed to DrawLine.
                                 case FunctionCode.Scope4A:
                                     if (btnScopeV3.IsChecked == true)
                                     {
@@ -379,10 +380,10 @@ namespace Pack
                                             lblScopeL3.Content = string.Format("{0} %f", dataModels[12].LCValue);
                                             lblScopeL4.Content = string.Format("{0} %f", dataModels[12].LNValue);
                                         }
-                                        lblValue1.Content = string.Format("A1={0}A", dataModels[0].LAValue);
-                                        lblValue2.Content = string.Format("A2={0}A", dataModels[0].LBValue);
-                                        lblValue3.Content = string.Format("A3={0}A", dataModels[0].LCValue);
-                                        lblValue4.Content = string.Format("AN={0}A", dataModels[0].LNValue);
+                                        lblValue1.Content = string.Format("A1={0}A", dataModels[2].LAValue);
+                                        lblValue2.Content = string.Format("A2={0}A", dataModels[2].LBValue);
+                                        lblValue3.Content = string.Format("A3={0}A", dataModels[2].LCValue);
+                                        lblValue4.Content = string.Format("AN={0}A", dataModels[2].LNValue);
 
                                         lblScopeL1.Visibility = Visibility.Visible;
                                         lblScopeL2.Visibility = Visibility.Visible;
