@@ -260,17 +260,16 @@ namespace Pack
 
 
 
+                        // A non-empty EndTimeStamp must parse as an unsigned 64-bit integer.
+                        // Without one, the end is the last value's TimeStamp, and Last()
+                        // throws when Tables[0] is empty.
+                        temp.EndTime = (temp.EndTimeStamp != "") ? DateTime.Parse(Common.ConvertToTime(Common.TimeStampType.T13,
+                            (long)Convert.ToUInt64(temp.EndTimeStamp)))
+                            : (Tables[0].Last().TimeStamp);
                         if (havetime)
                         {
                             // 数据均匀分布在时间上，增加time点
                             int counts = Tables[0].Count;
-                            // A non-empty EndTimeStamp must parse as an unsigned 64-bit integer.
-                            // Without one, the end is the last value's TimeStamp, and Last()
-                            // throws when Tables[0] is empty.
-                            temp.EndTime = (temp.EndTimeStamp != "") ? DateTime.Parse(Common.ConvertToTime(Common.TimeStampType.T13,
-                                (long)Convert.ToUInt64(temp.EndTimeStamp)))
-                                : (Tables[0].Last().TimeStamp);
-                           
                             double pointtime = temp.EndTime.Subtract(temp.StartTime).TotalMilliseconds;
                             // Example: 10 s between StartTime and EndTime with 1000 values gives
                             // 10 ms steps. The stamps run from StartTime to StartTime + 9.99 s, so

@@ -225,8 +225,9 @@ namespace Pack
         private void btnScope_Checked(object sender, RoutedEventArgs e)
         {
             // Matches only pages whose direct base type name contains "BasePage". Pages derived
-            // further down take the else branch and navigate without the running check.
-            if (rootFrame.Content.GetType().BaseType.ToString().Contains("BasePage"))
+            // further down, and the empty frame before the first page, take the else branch and
+            // navigate without the running check.
+            if (rootFrame.Content != null && rootFrame.Content.GetType().BaseType.ToString().Contains("BasePage"))
             {
                 if ((rootFrame.Content as BasePage).IsRunning)
                 {

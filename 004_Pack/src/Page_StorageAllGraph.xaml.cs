@@ -490,6 +490,24 @@ namespace Pack
                                     saveFileDialog.Filter = "*.csv|*.csv";
                                     if (saveFileDialog.ShowDialog() == true)
                                     {
+                                        var item = list1.ElementAt(0);
+                                        List<List<HoleRow>> storageData = ownerWindow.dbManager.QueryRecordData(dataType, item);
+
+                                        // One line for each stored sample of each group, date and
+                                        // time in separate fields, as Page_StorageAll writes it.
+                                        List<CsvData> ExportData = new List<CsvData>();
+                                        foreach (List<HoleRow> rows in storageData)
+                                        {
+                                            foreach (HoleRow hole in rows)
+                                            {
+                                                ExportData.Add(new CsvData() { Name = hole.Name, A = hole.Value1, B = hole.Value2, C = hole.Value3, D = hole.Value4, Data = hole.TimeStamp.ToString("yyyy-MM-dd"), Time = hole.TimeStamp.ToString("HH:mm:ss") });
+                                            }
+                                        }
+                                        CsvHelper.dt2csv(new ModelHandler<CsvData>().FillDataTable(ExportData), saveFileDialog.FileName);
+
+                                        MsgOpenFile messageShow2 = new MsgOpenFile(FindResource("msgSaveFileOK") as string);
+                                        messageShow2.Owner = ownerWindow;
+                                        messageShow2.ShowDialog();
                                     }
 
                                     break;

@@ -384,7 +384,11 @@ namespace Pack
         //選擇目錄(加入目錄)
         private string SelectPath()
         {
-            return "";
+            using (var dialog = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                // Cancelling returns "", which btnFile_Click ignores.
+                return dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : "";
+            }
         }
         #endregion
         #region lstFilePath_SelectionChanged//重新載入影像路徑底下檔案
