@@ -1873,6 +1873,9 @@ namespace Pack
                 case PQ.ValueType.VA:
                     if (item != null)
                     {
+                        // ADBManager holds these in W, VA and var (GetMultiple); the report is in
+                        // kW, kVA and kvar.
+                        item = item.Select(o => new HoleRow() { TimeStamp = o.TimeStamp, Value1d = o.Value1d / 1000, Value2d = o.Value2d / 1000, Value3d = o.Value3d / 1000, Value4d = o.Value4d / 1000 }).ToList();
                         PQ.MeasurementInfo minfoA = new PQ.MeasurementInfo();
                         minfoA.phase = PQ.Phase.A;
                         minfoA.valueType = type;
