@@ -70,16 +70,14 @@ namespace GBLibrary
                 {
                     AVHarmReportData aData = new AVHarmReportData();
                     List<double> lstData = data[h].OrderBy(x => x).ToList();
-                    // Sorted ascending, so this index picks a value near the 5% low end plus one;
-                    // e.g. 100 samples give 5+1 = 6.
-                    int indx95 = (int)(lstData.Count * 0.05) + 1;
+                    // Sorted ascending: the 95% value leaves the top 5% above it, e.g. 100
+                    // samples give index 94, the 95th smallest.
+                    int indx95 = lstData.Count - 1 - (int)(lstData.Count * 0.05);
                     aData.Index = h;
                     if (lstData.Count != 0)
                     {
                         aData.MaxValue = lstData.Max();
                         aData.MinValue = lstData.Min();
-                        // With one sample indx95 is 1, past the end, so the last element is used
-                        // instead.
                         aData.Value95 = indx95 < lstData.Count ? lstData[indx95] : lstData[indx95 - 1];
                         aData.AvgValue = lstData.Average();
                         //没有允许值不用求了
@@ -92,7 +90,7 @@ namespace GBLibrary
                 {
                     AVHarmReportData aData = new AVHarmReportData();
                     List<double> lstData = data[h].OrderBy(x => x).ToList();
-                    int indx95 = (int)(lstData.Count * 0.05) + 1;
+                    int indx95 = lstData.Count - 1 - (int)(lstData.Count * 0.05);
                     aData.Index = h;
                     if (lstData.Count != 0)
                     {
@@ -110,7 +108,7 @@ namespace GBLibrary
                 {
                     AVHarmReportData aData = new AVHarmReportData();
                     List<double> lstData = data[h].OrderBy(x => x).ToList();
-                    int indx95 = (int)(lstData.Count * 0.05) + 1;
+                    int indx95 = lstData.Count - 1 - (int)(lstData.Count * 0.05);
                     aData.Index = h;
                     if (lstData.Count != 0)
                     {

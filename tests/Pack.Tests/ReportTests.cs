@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using GBLibrary;
+using PQ;
+using UglyToad.PdfPig;
+using Xunit;
+using GBType = GBLibrary.ValueType;
+using PQType = PQ.ValueType;
+
+namespace Pack.Tests
+{
+    /// <summary>
+    /// The three PDF reports, filled and called as the storage pages do, and read back.
+    /// </summary>
+    public class ReportTests
+    {
+        /// <summary>
+        /// Run as an exe (mono Pack.Tests.exe DIR): writes the GB voltage and current reports to
+        /// DIR. PDFWriter loads its fonts from the exe's folder, so it runs in a process of its own.
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            PDFWriter writer = new PDFWriter() { strPosition = "测试点甲" };
+            AVHarmReport[] v = GbReports(GBType.Voltage), a = GbReports(GBType.Current);
+            writer.CreatVoltPDF(System.IO.Path.Combine(args[0], "volt.pdf"), v[0], v[1], v[2]);
+            writer.CreatCurrentPDF(System.IO.Path.Combine(args[0], "current.pdf"), a[0], a[1], a[2]);
+            return 0;
+        }
+
+        // keys -1 (THD), 0 (fundamental), 1 (left empty) and 2..25, as Page_StorageAllGraph fills
+        // them; every order holds the samples 0.05, 0.10 ... 5.00
+        static AVHarmReport[] GbReports(GBType type)
+        {
+            Harmonic harmonic = new Harmonic();
+            return new[] { PhaseType.APhase, PhaseType.BPhase, PhaseType.CPhase }.Select(p => harmonic.GetReport(Utility_Grid_V.Volt_380V, type, p,
+                Enumerable.Range(-1, 27).ToDictionary(k => k, k => k == 1 ? new List<double>() : Enumerable.Range(1, 100).Select(x => x / 20.0).ToList()))).ToArray();
+        }
+
+        // iTextSharp.LGPLv2.Core has no text extractor: PdfPig reads the words back (joined
+        // without spaces, as CJK text has none)
+        static string PdfText(string path, out int pages)
+        {
+            using (PdfDocument pdf = PdfDocument.Open(File.ReadAllBytes(path)))
+            {
+                File.Delete(path);
+                pages = pdf.NumberOfPages;
+                return string.Concat(pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
+            }
+        }
+
+        [Fact]
+        public void GbHarmonicReport_WritesVoltageAndCurrentPdfs()
+        {
+            // 95 % value: 5 % of the samples lie above it (4.75 of 0.05..5.00), over the odd-order
+            // voltage limit of 4 % at 380 V
+            AVHarmReportData h3 = GbReports(GBType.Voltage)[0].reportDatas[3];
+            Assert.Equal(3, h3.Index);
+            Assert.Equal(4.75, h3.Value95, 6);
+            Assert.False(h3.Result);
+
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string exe = new Uri(typeof(ReportTests).Assembly.CodeBase).LocalPath;
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + dir + "\"")
+            { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardError = true };
+            using (Process child = Process.Start(start))
+            {
+                string error = child.StandardError.ReadToEnd();
+                child.WaitForExit();
+                Assert.True(child.ExitCode == 0, error);
+            }
+            foreach (string name in new[] { "volt.pdf", "current.pdf" })
+            {
+                string text = PdfText(System.IO.Path.Combine(dir, name), out int pages);
+                Assert.Equal(1, pages);
+                Assert.Contains("测试点甲", text);
+            }
+            Directory.Delete(dir);
+        }
+    }
+}
