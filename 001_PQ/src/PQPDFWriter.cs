@@ -455,9 +455,9 @@ namespace PQ
                 double minValue100 = new double[] { infoA.Measurement_100_MinValue, infoB.Measurement_100_MinValue, infoC.Measurement_100_MinValue }.Min();
                 double maxValue100 = new double[] { infoA.Measurement_100_MaxValue, infoB.Measurement_100_MaxValue, infoC.Measurement_100_MaxValue }.Max();
 
-                // The non-short-circuit OR makes the row read as passed when any one phase passed.
-                bool pass95 = infoA.Measurement_95_Result == MeasurementResult.Passed | infoB.Measurement_95_Result == MeasurementResult.Passed | infoC.Measurement_95_Result == MeasurementResult.Passed;
-                bool pass100 = infoA.Measurement_100_Result == MeasurementResult.Passed | infoB.Measurement_100_Result == MeasurementResult.Passed | infoC.Measurement_100_Result == MeasurementResult.Passed;
+                // The row reads as passed only when every phase passed.
+                bool pass95 = infoA.Measurement_95_Result == MeasurementResult.Passed & infoB.Measurement_95_Result == MeasurementResult.Passed & infoC.Measurement_95_Result == MeasurementResult.Passed;
+                bool pass100 = infoA.Measurement_100_Result == MeasurementResult.Passed & infoB.Measurement_100_Result == MeasurementResult.Passed & infoC.Measurement_100_Result == MeasurementResult.Passed;
 
                 // The requirement limits are taken from phase A alone and stand for all three
                 // phases.
@@ -541,7 +541,7 @@ namespace PQ
                 double minValue = new double[] { infoA.Measurement_95_MinValue, infoB.Measurement_95_MinValue, infoC.Measurement_95_MinValue }.Min();
                 double maxValue = new double[] { infoA.Measurement_95_MaxValue, infoB.Measurement_95_MaxValue, infoC.Measurement_95_MaxValue }.Max();
 
-                bool pass95 = infoA.Measurement_95_Result == MeasurementResult.Passed | infoB.Measurement_95_Result == MeasurementResult.Passed | infoC.Measurement_95_Result == MeasurementResult.Passed;
+                bool pass95 = infoA.Measurement_95_Result == MeasurementResult.Passed & infoB.Measurement_95_Result == MeasurementResult.Passed & infoC.Measurement_95_Result == MeasurementResult.Passed;
 
 
                 itemTable.AddCell(new Phrase(string.Format("{0}-{1}", minValue.ToString("F2"), maxValue.ToString("F2")), baseFont));

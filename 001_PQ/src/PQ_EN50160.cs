@@ -92,10 +92,10 @@ namespace PQ
                             List<double> errList2 = item.values.FindAll(o => (o > item.Target_995_MaxValue));
                             // Ranks come from the sorted copy, and the index truncates toward
                             // zero. With 1000 samples this takes rank 2 for the 0.25 % point and
-                            // rank 992 for the 99.25 % point, so together the two bands hold the
+                            // rank 997 for the 99.75 % point, so together the two bands hold the
                             // middle 99.5 % of the samples.
                             item.Measurement_995_MinValue = (double)_list[(int)(countAll * 0.0025)];
-                            item.Measurement_995_MaxValue = (double)_list[(int)(countAll * 0.9925)];
+                            item.Measurement_995_MaxValue = (double)_list[(int)(countAll * 0.9975)];
                             int countErr = errList.Count;
                             int countErr2 = errList2.Count;
                             // The share of samples outside the ±1 % band fails the check once it
@@ -126,10 +126,10 @@ namespace PQ
                         int countAll_v = _list_v.Count;
                         List<double> errList_v = item.values.FindAll(o => (o < item.Target_95_MinValue));
                         List<double> errList2_v = item.values.FindAll(o => (o > item.Target_95_MaxValue));
-                        // The 0.5 % and 99.5 % ranks enclose 99 % of the samples. With 2000
-                        // samples they are ranks 10 and 1990.
-                        item.Measurement_95_MinValue = (double)_list_v[(int)(countAll_v * 0.005)];
-                        item.Measurement_95_MaxValue = (double)_list_v[(int)(countAll_v * 0.995)];
+                        // The 2.5 % and 97.5 % ranks enclose 95 % of the samples. With 2000
+                        // samples they are ranks 50 and 1950.
+                        item.Measurement_95_MinValue = (double)_list_v[(int)(countAll_v * 0.025)];
+                        item.Measurement_95_MaxValue = (double)_list_v[(int)(countAll_v * 0.975)];
                         int countErr_v = errList_v.Count;
                         int countErr2_v = errList2_v.Count;
                         double per95 = (countErr_v + countErr2_v) * 1.0 / item.values.Count;
@@ -188,8 +188,8 @@ namespace PQ
 
                         List<double> _list_thd = (item.values.OrderBy(o => o)).ToList();
                         int index_thd = (int)(item.values.Count * 0.95);
-                        item.Measurement_95_MaxValue = (double)_list_thd[index_thd];
-                        item.Measurement_95_Result = item.Measurement_95_MaxValue < item.Target_95_MinValue ? MeasurementResult.Passed : MeasurementResult.Failed;
+                        item.Measurement_95_Value = (double)_list_thd[index_thd];
+                        item.Measurement_95_Result = item.Measurement_95_Value < item.Target_95_MinValue ? MeasurementResult.Passed : MeasurementResult.Failed;
                         break;
                     case ValueType.CurrentHarmonic:
                         break;

@@ -81,5 +81,59 @@ namespace Pack.Tests
             }
             Directory.Delete(dir);
         }
+
+        static string Between(string text, string from, string to)
+        {
+            int start = text.IndexOf(from);
+            return text.Substring(start, text.IndexOf(to) - start);
+        }
+
+        static MeasurementInfo Add(List<MeasurementInfo> infos, PQType type, Phase phase, int count, Func<int, double> value, int number = 0)
+        {
+            MeasurementInfo info = new MeasurementInfo() { valueType = type, phase = phase, Number = number };
+            info.values.AddRange(Enumerable.Range(0, count).Select(value));
+            infos.Add(info);
+            return info;
+        }
+
+        [Fact]
+        public void En50160_AnalysisAndReport()
+        {
+            PQ_EN50160 report = new PQ_EN50160() { RatedVoltage = 230, RatedFrequency = 50, SampleRate = 60, strReport = "测试报告",
+                strStatusPassed = "通过", strStatusFaild = "失败", strSupplyVoltageVariations = "电压变化", strFlickerSeverity = "闪变", strVoltageUnbalance = "不平衡" };
+            List<MeasurementInfo> infos = report.measurementInfos;
+            MeasurementInfo thd = null, hz = Add(infos, PQType.Frequency, Phase.A, 1000, i => 49.6 + i * 0.0008);
+            MeasurementInfo voltA = Add(infos, PQType.Voltage, Phase.A, 1000, i => 225 + i * 0.01);
+            MeasurementInfo voltB = Add(infos, PQType.Voltage, Phase.B, 1000, i => 300);
+            Add(infos, PQType.Voltage, Phase.C, 1000, i => 230);
+            foreach (Phase phase in new[] { Phase.A, Phase.B, Phase.C })
+            {
+                Add(infos, PQType.FlickerPLT, phase, 100, i => phase == Phase.B ? 2 : 0.5);
+                thd = Add(infos, PQType.VoltageTHD, phase, 1000, i => i * 0.003);
+            }
+
+            report.Analysis();
+            Assert.Equal(MeasurementResult.Passed, hz.Measurement_995_Result);
+            // 99.5 % band: the 0.25 % and 99.75 % ranks
+            Assert.Equal(hz.values[2], hz.Measurement_995_MinValue);
+            Assert.Equal(hz.values[997], hz.Measurement_995_MaxValue);
+            // 95 % block: the 2.5 % and 97.5 % ranks
+            Assert.Equal(225.25, voltA.Measurement_95_MinValue, 6);
+            Assert.Equal(234.75, voltA.Measurement_95_MaxValue, 6);
+            Assert.Equal(MeasurementResult.Passed, voltA.Measurement_95_Result);
+            Assert.Equal(MeasurementResult.Failed, voltB.Measurement_95_Result);
+            Assert.Equal(MeasurementResult.Failed, voltB.Measurement_100_Result);
+            // THD keeps its 95 % value (rank 950 of 0..2.997) where the PDF prints it from
+            Assert.Equal(2.85, thd.Measurement_95_Value, 6);
+
+            string path = System.IO.Path.GetTempFileName();
+            report.CreateReport(path);
+            string text = PdfText(path, out int pages);
+            Assert.Equal(5, pages);
+            Assert.Contains("测试报告", text);
+            // a row passes only when every phase passed: phase B fails the voltage and flicker rows
+            Assert.Contains("失败", Between(text, "电压变化", "闪变"));
+            Assert.DoesNotContain("通过", Between(text, "电压变化", "不平衡"));
+        }
     }
 }
