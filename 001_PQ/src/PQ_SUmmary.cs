@@ -24,7 +24,7 @@ namespace PQ
         public int languageType ;
         /// <summary>
         /// Used as seconds per sample in the energy formulas. Left at 0, every energy figure
-        /// becomes 0, and the night figures become NaN from 0 divided by 0.
+        /// becomes 0.
         /// </summary>
         public int SampleRate=0;
         public double RatedVoltage = 0;
@@ -536,17 +536,14 @@ namespace PQ
                 // seconds per sample. The neutral phase is left out of the sum.
                 energyTotalKWH = (powerAvgKWA + powerAvgKWB + powerAvgKWC) * info.values.Count * SampleRate / 3600;
 
-                // Only phase A is checked for presence. The B and C lookups here are not used by
-                // the weekend estimate.
+                // Only phase A is checked for presence; the weekend, weekday and night energies
+                // sum the A, B and C samples of their series (Number 4, 3 and 2) like the total.
                 MeasurementInfo infoPWMIn = measurementInfos.Where(x => x.valueType == ValueType.ActivePower).Where(x => x.phase == Phase.A).Where(x => x.Number == 4).FirstOrDefault();
                 MeasurementInfo infobPWMIn = measurementInfos.Where(x => x.valueType == ValueType.ActivePower).Where(x => x.phase == Phase.B).Where(x => x.Number == 4).FirstOrDefault();
                 MeasurementInfo infocPWMIn = measurementInfos.Where(x => x.valueType == ValueType.ActivePower).Where(x => x.phase == Phase.C).Where(x => x.Number == 4).FirstOrDefault();
                 if (infoPWMIn!=null && infoPWMIn.values.Count > 0)
                 {
-                    // Any non-empty Number 4 series for phase A sets the weekend figure to half
-                    // the total period energy. The values in that series are not used, only
-                    // whether it is there.
-                    energyWeekEndKWH = energyTotalKWH / 2;
+                    energyWeekEndKWH = (infoPWMIn.values.Sum() + infobPWMIn.values.Sum() + infocPWMIn.values.Sum()) * SampleRate / 3600;
                 }
 
 
@@ -555,10 +552,7 @@ namespace PQ
                 MeasurementInfo infocP = measurementInfos.Where(x => x.valueType == ValueType.ActivePower).Where(x => x.phase == Phase.C).Where(x => x.Number == 3).FirstOrDefault();
                 if (infoP != null && infoP.values.Count > 0)
                 {
-                    // Any non-empty Number 3 series for phase A sets the weekday figure to one
-                    // fifth of the total period energy. The values are not used, only whether it
-                    // is there.
-                    energyWeekDayKWH = energyTotalKWH / 5;
+                    energyWeekDayKWH = (infoP.values.Sum() + infobP.values.Sum() + infocP.values.Sum()) * SampleRate / 3600;
                 }
 
                 MeasurementInfo infoPN = measurementInfos.Where(x => x.valueType == ValueType.ActivePower).Where(x => x.phase == Phase.A).Where(x => x.Number == 2).FirstOrDefault();
@@ -568,14 +562,9 @@ namespace PQ
                 // phase A's does, or Sum throws on null.
                 if (infoPN != null && infoPN.values.Count > 0)
                 {
-                    // This result is not in kWh. The summed night samples, converted to energy,
-                    // are multiplied by 100 and divided by energyTotalKWH, so it comes out as a
-                    // percentage of the total. For example, 1800 kW·s of summed night samples with
-                    // SampleRate 2 is 1 kWh; against a 4 kWh total that gives 25. If
-                    // energyTotalKWH is zero, double division gives infinity or NaN instead of
-                    // throwing.
-                    energyNightKWH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate*100
-                        / (3600 * energyTotalKWH);
+                    // For example, 1800 kW·s of summed night samples with SampleRate 2 is 1 kWh.
+                    energyNightKWH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate
+                        / 3600;
                 }
      
             }
@@ -589,9 +578,7 @@ namespace PQ
                 MeasurementInfo infocPWMIn = measurementInfos.Where(x => x.valueType == ValueType.ApparentPower).Where(x => x.phase == Phase.C).Where(x => x.Number == 4).FirstOrDefault();
                 if (infoPWMIn != null && infoPWMIn.values.Count > 0)
                 {
-                    // Same rule as the active weekend figure: half of the apparent total, whenever
-                    // a Number 4 series for phase A exists.
-                    energyWeekEndKVAH = energyTotalKVAH / 2;
+                    energyWeekEndKVAH = (infoPWMIn.values.Sum() + infobPWMIn.values.Sum() + infocPWMIn.values.Sum()) * SampleRate / 3600;
                 }
 
                 MeasurementInfo infoP = measurementInfos.Where(x => x.valueType == ValueType.ApparentPower).Where(x => x.phase == Phase.A).Where(x => x.Number == 3).FirstOrDefault();
@@ -600,8 +587,7 @@ namespace PQ
                 
                 if (infoP != null && infoP.values.Count > 0)
                 {
-                    // Same rule as the active weekday figure: one fifth of the apparent total.
-                    energyWeekDayKVAH = energyTotalKVAH / 5;
+                    energyWeekDayKVAH = (infoP.values.Sum() + infobP.values.Sum() + infocP.values.Sum()) * SampleRate / 3600;
                 }
 
                 MeasurementInfo infoPN = measurementInfos.Where(x => x.valueType == ValueType.ApparentPower).Where(x => x.phase == Phase.A).Where(x => x.Number == 2).FirstOrDefault();
@@ -610,10 +596,8 @@ namespace PQ
                
                 if (infoPN != null && infoPN.values.Count > 0)
                 {
-                    // Same percentage-of-total form as the night active energy, with
-                    // energyTotalKVAH as the divisor.
-                    energyNightKVAH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate*100
-                        / (3600 * energyTotalKVAH);
+                    energyNightKVAH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate
+                        / 3600;
                 }
             }
             // Reactive energy is gated on its own phase A average being set. A genuine average of
@@ -626,8 +610,7 @@ namespace PQ
                 MeasurementInfo infocPWMIn = measurementInfos.Where(x => x.valueType == ValueType.ReactivePower).Where(x => x.phase == Phase.C).Where(x => x.Number == 4).FirstOrDefault();
                 if (infoPWMIn != null && infoPWMIn.values.Count > 0)
                 {
-                    // Same rule as the active weekend figure: half of the reactive total.
-                    energyWeekEndKVARH = energyTotalKVARH / 2;
+                    energyWeekEndKVARH = (infoPWMIn.values.Sum() + infobPWMIn.values.Sum() + infocPWMIn.values.Sum()) * SampleRate / 3600;
                 }
 
                 MeasurementInfo infoP = measurementInfos.Where(x => x.valueType == ValueType.ReactivePower).Where(x => x.phase == Phase.A).Where(x => x.Number == 3).FirstOrDefault();
@@ -635,8 +618,7 @@ namespace PQ
                 MeasurementInfo infocP = measurementInfos.Where(x => x.valueType == ValueType.ReactivePower).Where(x => x.phase == Phase.C).Where(x => x.Number == 3).FirstOrDefault();
                 if (infoP != null && infoP.values.Count > 0)
                 {
-                    // Same rule as the active weekday figure: one fifth of the reactive total.
-                    energyWeekDayKVARH = energyTotalKVARH / 5;
+                    energyWeekDayKVARH = (infoP.values.Sum() + infobP.values.Sum() + infocP.values.Sum()) * SampleRate / 3600;
                 }
 
                 MeasurementInfo infoPN = measurementInfos.Where(x => x.valueType == ValueType.ReactivePower).Where(x => x.phase == Phase.A).Where(x => x.Number == 2).FirstOrDefault();
@@ -644,10 +626,8 @@ namespace PQ
                 MeasurementInfo infocPN = measurementInfos.Where(x => x.valueType == ValueType.ReactivePower).Where(x => x.phase == Phase.C).Where(x => x.Number == 2).FirstOrDefault();
                 if (infoPN != null && infoPN.values.Count > 0)
                 {
-                    // Same percentage-of-total form as the night active energy, with
-                    // energyTotalKVARH as the divisor.
-                    energyNightKVARH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate*100
-                        / (3600 * energyTotalKVARH);
+                    energyNightKVARH = (infoPN.values.Sum() + infobPN.values.Sum() + infocPN.values.Sum()) * SampleRate
+                        / 3600;
                 }
             }
         }

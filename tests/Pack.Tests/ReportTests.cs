@@ -135,5 +135,42 @@ namespace Pack.Tests
             Assert.Contains("失败", Between(text, "电压变化", "闪变"));
             Assert.DoesNotContain("通过", Between(text, "电压变化", "不平衡"));
         }
+
+        [Fact]
+        public void Summary_EnergiesAndReport()
+        {
+            PQ_Summary report = new PQ_Summary() { SampleRate = 60, languageType = 0, lblClientName = "Site-42", StrNightTime = "NIGHTROW", StrWeekdayAverage = "WEEKDAYROW" };
+            List<MeasurementInfo> infos = report.measurementInfos;
+            // per phase 1 kW, 2 kVA, 0.5 kvar over 120 one-minute samples: 90 on weekdays, 30 at
+            // weekends, 20 at night (Number 3, 4, 2, as GetSummaryData fills them)
+            var types = new[] { PQType.ActivePower, PQType.ApparentPower, PQType.ReactivePower };
+            double[] perPhase = { 1, 2, 0.5 };
+            for (int t = 0; t < 3; t++)
+            {
+                foreach (Phase phase in new[] { Phase.A, Phase.B, Phase.C, Phase.N })
+                {
+                    Add(infos, types[t], phase, 120, i => phase == Phase.N ? 0 : perPhase[t]);
+                    Add(infos, types[t], phase, 20, i => perPhase[t], 2);
+                    Add(infos, types[t], phase, 90, i => perPhase[t], 3);
+                    Add(infos, types[t], phase, 30, i => perPhase[t], 4);
+                }
+                Add(infos, types[t], Phase.Total, 120, i => 3 * perPhase[t]);
+            }
+
+            report.Analysis();
+            // energy = sum of the A, B, C samples x 60 s / 3600
+            Assert.Equal(new[] { 6, 4.5, 1.5, 1 }, new[] { report.energyTotalKWH, report.energyWeekDayKWH, report.energyWeekEndKWH, report.energyNightKWH });
+            Assert.Equal(new[] { 12, 9, 3, 2.0 }, new[] { report.energyTotalKVAH, report.energyWeekDayKVAH, report.energyWeekEndKVAH, report.energyNightKVAH });
+            Assert.Equal(new[] { 3, 2.25, 0.75, 0.5 }, new[] { report.energyTotalKVARH, report.energyWeekDayKVARH, report.energyWeekEndKVARH, report.energyNightKVARH });
+            Assert.Equal(0.5, report.powerAvgPFTotal, 6);
+
+            string path = System.IO.Path.GetTempFileName();
+            report.CreateReport(path);
+            string text = PdfText(path, out int pages);
+            Assert.Equal(1, pages);
+            Assert.Contains("Site-42", text);
+            Assert.Contains("WEEKDAYROW4.502.259.00", text);
+            Assert.Contains("NIGHTROW1.000.502.00", text);
+        }
     }
 }
