@@ -78,6 +78,8 @@ namespace Pack.Tests
                 string text = PdfText(System.IO.Path.Combine(dir, name), out int pages);
                 Assert.Equal(1, pages);
                 Assert.Contains("测试点甲", text);
+                // the numbers print too: simsun.ttf must hold digits as well as Chinese
+                Assert.Contains("5.00", text);
             }
             Directory.Delete(dir);
         }
