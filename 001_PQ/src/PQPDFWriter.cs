@@ -684,13 +684,11 @@ namespace PQ
                 // harmonic order n.
                 itemTable.AddCell(new Phrase(string.Format("<{0}%", PQReport.VHarmonicLimit[0].ToString("F2")), baseFont));
                 itemTable.AddCell(new Phrase(string.Format("{0}%", infoA.Measurement_95_Value.ToString("F2")), baseFont));
-                // The THD rows always show not measured as their status, even when measured values
-                // are printed.
-                itemTable.AddCell(new Phrase(PQReport.strStatusNotMeasured, baseFont));
+                itemTable.AddCell(new Phrase(infoA.Measurement_95_Result == MeasurementResult.Passed ? PQReport.strStatusPassed : PQReport.strStatusFaild, baseFont));
                 itemTable.AddCell(new Phrase(string.Format("{0}%", infoB.Measurement_95_Value.ToString("F2")), baseFont));
-                itemTable.AddCell(new Phrase(PQReport.strStatusNotMeasured, baseFont));
+                itemTable.AddCell(new Phrase(infoB.Measurement_95_Result == MeasurementResult.Passed ? PQReport.strStatusPassed : PQReport.strStatusFaild, baseFont));
                 itemTable.AddCell(new Phrase(string.Format("{0}%", infoC.Measurement_95_Value.ToString("F2")), baseFont));
-                itemTable.AddCell(new Phrase(PQReport.strStatusNotMeasured, baseFont));
+                itemTable.AddCell(new Phrase(infoC.Measurement_95_Result == MeasurementResult.Passed ? PQReport.strStatusPassed : PQReport.strStatusFaild, baseFont));
             }
 
 

@@ -136,6 +136,8 @@ namespace Pack.Tests
             // a row passes only when every phase passed: phase B fails the voltage and flicker rows
             Assert.Contains("失败", Between(text, "电压变化", "闪变"));
             Assert.DoesNotContain("通过", Between(text, "电压变化", "不平衡"));
+            // THD prints its 95 % value and its verdict
+            Assert.Contains("THD<8.00%2.85%通过", text);
         }
 
         [Fact]
