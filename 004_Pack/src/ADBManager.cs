@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
-using Voronoi;
 using static PQ.PQExportDataConfig;
 namespace Pack
 {
@@ -263,7 +262,7 @@ namespace Pack
                         if (havetime)
                         {
                             // 数据均匀分布在时间上，增加time点
-                            int counts = Tables[0].Count;
+                            int pointCounts = Tables[0].Count;
                             // A non-empty EndTimeStamp must parse as an unsigned 64-bit integer.
                             // Without one, the end is the last value's TimeStamp, and Last()
                             // throws when Tables[0] is empty.
@@ -275,10 +274,10 @@ namespace Pack
                             // Example: 10 s between StartTime and EndTime with 1000 values gives
                             // 10 ms steps. The stamps run from StartTime to StartTime + 9.99 s, so
                             // no value lands exactly on EndTime.
-                            pointtime /= counts;
+                            pointtime /= pointCounts;
                             for (int i = 0; i < Tables.Count; i++)
                             {
-                                for (int j = 0; j < counts; j++)
+                                for (int j = 0; j < pointCounts; j++)
                                 {
                                     Tables[i][j].TimeStamp = temp.StartTime.AddMilliseconds(j * pointtime);
                                 }

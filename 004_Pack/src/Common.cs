@@ -9,7 +9,6 @@ using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 using System.Reflection;
 using System.IO;
-using Pack.Data.Enmu;
 using System.Linq;
 using System.Windows;
 using System.Windows.Interop;

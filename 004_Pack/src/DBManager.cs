@@ -1,4 +1,3 @@
-using CFG7760;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -24,7 +24,9 @@ namespace Pack
             Bitmap btest = new Bitmap("logo.jpg");
             float maxWidth = 100f;
             float maxHeight = 40f;
-            var leftTopImg = iTextSharp.text.Image.GetInstance(btest, System.Drawing.Imaging.ImageFormat.Jpeg);//设置左上角一张图片
+            System.IO.MemoryStream logoStream = new System.IO.MemoryStream();
+            btest.Save(logoStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            var leftTopImg = iTextSharp.text.Image.GetInstance(logoStream.ToArray());//设置左上角一张图片
             // Keeps the aspect ratio inside 100 x 40 points, so a 300 x 60 logo becomes 100 x 20.
             leftTopImg.ScaleToFit(maxWidth, maxHeight);
             btest.Dispose();//防止图片占用 
@@ -47,7 +49,9 @@ namespace Pack
             float maxWidth_regular = PageSize.A4.Width - 50;//留出页面边距：左右各25
             // A 1000 x 500 bitmap gives 545 * 500 / 1000 = 272.5.
             float maxHeight_regular_bmp1 = maxWidth_regular * bmp1.Height / bmp1.Width;//等比缩放，只需确定宽度
-            iTextSharp.text.Image pdfimgQxTrend = iTextSharp.text.Image.GetInstance(bmp1, System.Drawing.Imaging.ImageFormat.Jpeg);
+            System.IO.MemoryStream bmpStream = new System.IO.MemoryStream();
+            bmp1.Save(bmpStream, System.Drawing.Imaging.ImageFormat.Jpeg);
+            iTextSharp.text.Image pdfimgQxTrend = iTextSharp.text.Image.GetInstance(bmpStream.ToArray());
             // The box has the bitmap's own aspect ratio, so the image always ends up exactly 545
             // points wide.
             pdfimgQxTrend.ScaleToFit(maxWidth_regular, maxHeight_regular_bmp1);

@@ -6,7 +6,7 @@ using ZedGraph;
 using System.Windows.Controls;
 using System.Drawing;
 using System.Windows.Media;
-using static Pack.Page_Scope;
+using static Pack.Page_Scope_4V;
 using System.Windows;
 using System.Windows.Data;
 using System.CodeDom;

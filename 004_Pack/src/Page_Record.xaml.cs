@@ -1,6 +1,5 @@
 using _7760Library;
 using Microsoft.Win32;
-using PQ.Library;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

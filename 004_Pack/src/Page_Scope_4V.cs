@@ -1,4 +1,5 @@
 using _7760Library;
+using NorveVio;
 using PQ;
 using System;
 using System.CodeDom.Compiler;
@@ -1425,6 +1426,12 @@ namespace Pack
                     }
                 }
             }
+        }
+
+        private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            zedControl1.Refresh();
+            DrawLine(sender, e);
         }
 
         /// <summary>

@@ -162,6 +162,25 @@ namespace Pack
             return false;
         }
 
+        /// <summary>
+        /// The mouse X is turned into an X value of the chart, and the point of the first curve
+        /// nearest to it becomes the cursor index.
+        /// </summary>
+        private void DrawLineAll(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            double x, y;
+            zedGraphAll.GraphPane.ReverseTransform(new System.Drawing.PointF(e.X, e.Y), out x, out y);
+            IPointList points = zedGraphAll.GraphPane.CurveList[0].Points;
+            int index = 0;
+            for (int i = 1; i < points.Count; i++)
+            {
+                if (Math.Abs(points[i].X - x) < Math.Abs(points[index].X - x))
+                    index = i;
+            }
+            CurrentIndex = index;
+            DrawlineIndex(index);
+        }
+
         private void DrawlineIndex(int index)
         {
             ZedGraphControl zedGraphControl = zedGraphAll;
@@ -799,7 +818,7 @@ namespace Pack
                                 // items in cboVolt must therefore match the order of
                                 // Utility_Grid_V.
                                 Utility_Grid_V type = (Utility_Grid_V)window.cboVolt.SelectedIndex;
-                                GBLibrary.ValueType valueType = GBLibrary.ValueType.V;
+                                GBLibrary.ValueType valueType = GBLibrary.ValueType.Voltage;
                                 pdfWrite.strWorkMode = window.txtWorkMode.Text;
                                 pdfWrite.strPosition = window.txtPosition.Text;
                                 pdfWrite.strTime = window.txtTime.Text;
@@ -818,7 +837,7 @@ namespace Pack
                                 switch (CurrentProject.Type)
                                 {
                                     case 104:
-                                        valueType = GBLibrary.ValueType.V;
+                                        valueType = GBLibrary.ValueType.Voltage;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {
                                             switch (storageData[i][0].Name)
@@ -878,7 +897,7 @@ namespace Pack
                                         }
                                         break;
                                     case 105:
-                                        valueType = GBLibrary.ValueType.I;
+                                        valueType = GBLibrary.ValueType.Current;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {
                                             switch (storageData[i][0].Name)
@@ -937,12 +956,12 @@ namespace Pack
                                 }
 
                                 //计算指标
-                                AVHarmReport reportA = harmPDF.GetReport(type, valueType, PhaseType.A, harmA);
-                                AVHarmReport reportB = harmPDF.GetReport(type, valueType, PhaseType.B, harmB);
-                                AVHarmReport reportC = harmPDF.GetReport(type, valueType, PhaseType.C, harmC);
+                                AVHarmReport reportA = harmPDF.GetReport(type, valueType, PhaseType.APhase, harmA);
+                                AVHarmReport reportB = harmPDF.GetReport(type, valueType, PhaseType.BPhase, harmB);
+                                AVHarmReport reportC = harmPDF.GetReport(type, valueType, PhaseType.CPhase, harmC);
 
                                 //生成pdf
-                                if (valueType == GBLibrary.ValueType.V)
+                                if (valueType == GBLibrary.ValueType.Voltage)
                                 {
                                     pdfWrite.CreatVoltPDF(dialogPDF.FileName, reportA, reportB, reportC);
                                 }

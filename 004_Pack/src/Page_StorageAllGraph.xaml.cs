@@ -651,7 +651,7 @@ namespace Pack
                                     // Utility_Grid_V, so the combo's item order must match that
                                     // enum's value order.
                                     GBLibrary.Utility_Grid_V utility_Grid_V = (GBLibrary.Utility_Grid_V)winHarmReport.cboVolt.SelectedIndex;
-                                    GBLibrary.ValueType valueType = GBLibrary.ValueType.Volt;
+                                    GBLibrary.ValueType valueType = GBLibrary.ValueType.Voltage;
 
                                     // pdfWrite is a page field, so these header texts stay on it
                                     // between reports until they are overwritten here.
@@ -674,7 +674,7 @@ namespace Pack
                                     {
                                         case (int)TableType.Record:
                                             {
-                                                valueType = GBLibrary.ValueType.Volt;
+                                                valueType = GBLibrary.ValueType.Voltage;
                                                 for (int i = 0; i < storageData.Count; i++)
                                                 {
                                                     // The quantity of a column is read from its first
@@ -821,10 +821,10 @@ namespace Pack
 
                                     // Each phase gets its own report, built with the same grid and
                                     // value type.
-                                    GBLibrary.AVHarmReport valA = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.PhaseA, voltA);
-                                    GBLibrary.AVHarmReport valB = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.PhaseB, voltB);
-                                    GBLibrary.AVHarmReport valC = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.PhaseC, voltC);
-                                    if (valueType == GBLibrary.ValueType.Volt)
+                                    GBLibrary.AVHarmReport valA = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.APhase, voltA);
+                                    GBLibrary.AVHarmReport valB = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.BPhase, voltB);
+                                    GBLibrary.AVHarmReport valC = harmonic.GetReport(utility_Grid_V, valueType, GBLibrary.PhaseType.CPhase, voltC);
+                                    if (valueType == GBLibrary.ValueType.Voltage)
                                     {
                                         pdfWrite.CreatVoltPDF(saveFileDialog.FileName, valA, valB, valC);
 
@@ -1388,23 +1388,23 @@ namespace Pack
                 GetAvgVoltage(ref report, item, PQ.ValueType.Frequency);
 
                 item = storageData.Find(o => o[0].NickName == "Vrms");
-                GetAvgVoltage(ref report, item, PQ.ValueType.Volt);
+                GetAvgVoltage(ref report, item, PQ.ValueType.Voltage);
 
                 item = storageData.Find(o => o[0].NickName == "Plt");
-                GetAvgVoltage(ref report, item, PQ.ValueType.PLT);
+                GetAvgVoltage(ref report, item, PQ.ValueType.FlickerPLT);
 
                 item = storageData.Find(o => o[0].NickName == "VoltageUnbalanceNegativePhase");
-                GetAvgVoltage(ref report, item, PQ.ValueType.UUnbalanceU0);
+                GetAvgVoltage(ref report, item, PQ.ValueType.VoltageUnbalanceNegativePhase);
 
                 item = storageData.Find(o => o[0].NickName == "VoltageUnbalancePositivePhase");
-                GetAvgVoltage(ref report, item, PQ.ValueType.UUnbalanceU1);
+                GetAvgVoltage(ref report, item, PQ.ValueType.VoltageUnbalancePositivePhase);
 
                 item = storageData.Find(o => o[0].NickName == "Volt THD%r");
-                GetAvgVoltage(ref report, item, PQ.ValueType.THD);
+                GetAvgVoltage(ref report, item, PQ.ValueType.VoltageTHD);
                 for (int i = 2; i <= 25; i++)
                 {
                     item = storageData.Find(o => o[0].NickName == "Volt H" + i);
-                    GetAvgVoltage(ref report, item, PQ.ValueType.Harm, i);
+                    GetAvgVoltage(ref report, item, PQ.ValueType.VoltageHarmonic, i);
                 }
                 // All interharmonic entries come from the single "VoltageInterHarmonic" column.
                 // The same rows are averaged once for each order from 2 to 25, with Number set to
@@ -1412,10 +1412,10 @@ namespace Pack
                 for (int i = 2; i <= 25; i++)
                 {
                     item = storageData.Find(o => o[0].NickName == "VoltageInterHarmonic");
-                    GetAvgVoltage(ref report, item, PQ.ValueType.H, i);
+                    GetAvgVoltage(ref report, item, PQ.ValueType.VoltageInterHarmonic, i);
                 }
                 item = storageData.Find(o => o[0].NickName == "SignalingVoltage");
-                GetAvgVoltage(ref report, item, PQ.ValueType.Hz);
+                GetAvgVoltage(ref report, item, PQ.ValueType.SignalingVoltage);
 
                 report.Analysis();
                 report.CreateReport(saveFileDialog.FileName);
@@ -1529,20 +1529,20 @@ namespace Pack
             // and anything else use SampleRate itself, which makes UnitCount 1.
             switch (type)
             {
-                case PQ.ValueType.Hz:
+                case PQ.ValueType.SignalingVoltage:
                     duration = 3;
                     break;
-                case PQ.ValueType.Harm:
-                case PQ.ValueType.Volt:
-                case PQ.ValueType.UUnbalanceU1:
-                case PQ.ValueType.UUnbalanceU0:
+                case PQ.ValueType.VoltageHarmonic:
+                case PQ.ValueType.Voltage:
+                case PQ.ValueType.VoltageUnbalancePositivePhase:
+                case PQ.ValueType.VoltageUnbalanceNegativePhase:
 
                     duration = 600;
                     break;
                 case PQ.ValueType.Frequency:
                     duration = 10;
                     break;
-                case PQ.ValueType.PLT:
+                case PQ.ValueType.FlickerPLT:
                     duration = samplerate;
                     break;
 
@@ -1718,22 +1718,22 @@ namespace Pack
                         List<HoleRow> item = storageData.Find(o => o[0].NickName == "Vrms");
                         // Quantities are found by first-row NickName, as in the EN 50160 report; a
                         // quantity not recorded adds nothing.
-                        GetSummaryData(ref report, item, PQ.ValueType.Volt);
+                        GetSummaryData(ref report, item, PQ.ValueType.Voltage);
 
                         item = storageData.Find(o => o[0].NickName == "Arms");
                         GetSummaryData(ref report, item, PQ.ValueType.Current);
 
                         item = storageData.Find(o => o[0].NickName == "kW");
-                        GetSummaryData(ref report, item, PQ.ValueType.Power);
+                        GetSummaryData(ref report, item, PQ.ValueType.ActivePower);
 
                         item = storageData.Find(o => o[0].NickName == "kVA");
-                        GetSummaryData(ref report, item, PQ.ValueType.VA);
+                        GetSummaryData(ref report, item, PQ.ValueType.ApparentPower);
 
                         item = storageData.Find(o => o[0].NickName == "kvar");
-                        GetSummaryData(ref report, item, PQ.ValueType.VAR);
+                        GetSummaryData(ref report, item, PQ.ValueType.ReactivePower);
 
                         item = storageData.Find(o => o[0].NickName == "PF");
-                        GetSummaryData(ref report, item, PQ.ValueType.PF);
+                        GetSummaryData(ref report, item, PQ.ValueType.PowerFactor);
 
 
                         report.Analysis();
@@ -1850,9 +1850,9 @@ namespace Pack
         {
             switch (type)
             {
-                case PQ.ValueType.Power:
-                case PQ.ValueType.VAR:
-                case PQ.ValueType.VA:
+                case PQ.ValueType.ActivePower:
+                case PQ.ValueType.ReactivePower:
+                case PQ.ValueType.ApparentPower:
                     if (item != null)
                     {
                         PQ.MeasurementInfo minfoA = new PQ.MeasurementInfo();
@@ -1955,7 +1955,7 @@ namespace Pack
                         minfoWeekendN.Number = 4;
 
                         PQ.MeasurementInfo minfototal = new PQ.MeasurementInfo();
-                        minfototal.phase = PQ.Phase.total;
+                        minfototal.phase = PQ.Phase.Total;
                         minfototal.valueType = type;
 
                         for (int i = 0; i < item.Count; i++)

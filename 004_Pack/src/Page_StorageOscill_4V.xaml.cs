@@ -1,5 +1,3 @@
-using GBLibrary.Languages;
-using GBLibrary.Others;
 using Microsoft.Win32;
 using OxyPlot.Axes;
 using System;

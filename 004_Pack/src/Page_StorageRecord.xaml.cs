@@ -858,9 +858,9 @@ namespace Pack
 
                                 // Each phase gets its own report, built from the selected rated
                                 // voltage, the value type and that phase's per-order lists.
-                                AVHarmReport A = harmonic.GetReport(ratingVoltage, valueType, PhaseType.A, harmInOrderA);
-                                AVHarmReport B = harmonic.GetReport(ratingVoltage, valueType, PhaseType.B, harmInOrderB);
-                                AVHarmReport C = harmonic.GetReport(ratingVoltage, valueType, PhaseType.C, harmInOrderC);
+                                AVHarmReport A = harmonic.GetReport(ratingVoltage, valueType, PhaseType.APhase, harmInOrderA);
+                                AVHarmReport B = harmonic.GetReport(ratingVoltage, valueType, PhaseType.BPhase, harmInOrderB);
+                                AVHarmReport C = harmonic.GetReport(ratingVoltage, valueType, PhaseType.CPhase, harmInOrderC);
 
                                 if (valueType == GBLibrary.ValueType.Voltage)
                                 {

@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using _7760Library;
+using NorveVio;
 using System.Drawing;
 using ZedGraph;
 using System.Windows.Forms.Integration;
