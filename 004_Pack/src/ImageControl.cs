@@ -1,0 +1,32 @@
+using System.Windows.Media;
+
+namespace Pack
+{
+    /// <summary>
+    /// 影像清單項目: one snapshot in PageMain's thumbnail list.
+    /// </summary>
+    public class ImageControl
+    {
+        /// <summary>
+        /// Thumbnail of the image.
+        /// </summary>
+        public ImageSource Ico { get; set; }
+
+        public string FileName { get; set; }
+
+        public string Path { get; set; }
+
+        /// <summary>
+        /// 1-based position in the list, the same as the matching IRImageFile's.
+        /// </summary>
+        public int Index { get; set; }
+
+        /// <summary>
+        /// The list shows the item by this text.
+        /// </summary>
+        public override string ToString()
+        {
+            return FileName;
+        }
+    }
+}
