@@ -121,8 +121,14 @@ namespace Pack
                 {
                     // Errors are shown to the user and not rethrown, so the constructor still
                     // completes.
-                    MessageBox.Show(e1.Message);
+                    ShowError(e1.Message);
                 }
+            }
+
+            // Apart from OnCreate, so that creating the database JIT-compiles no WPF type (Mono has none)
+            private static void ShowError(string message)
+            {
+                MessageBox.Show(message);
             }
 
             //升级时执行，oldVersion：当前数据库版本
