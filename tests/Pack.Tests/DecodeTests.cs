@@ -118,5 +118,25 @@ namespace Pack.Tests
             // a frame shorter than its layout throws; MainWindow drops it
             Assert.Throws<IndexOutOfRangeException>(() => decode.Decode7760Data(Frame(0xE8, 0x10, Fill(25, U24(1)))));
         }
+
+        [Fact]
+        public void ReceivedChunksGiveOneWholeFrame()
+        {
+            // as MainWindow feeds it: InitCode with the requested FunctionCode's bytes, then each chunk read
+            ushort code = (ushort)FunctionCode.Volts4V;
+            byte[] frame = Frame(0xE0, 0x00, Hdr, Row(54, 23012, 23100, 22950, 0));
+            DataPrase prase = new DataPrase();
+            prase.InitCode(BitConverter.ToInt16(new[] { (byte)(code >> 8), (byte)code }, 0));
+            List<byte[]> frames = new List<byte[]>();
+            prase.praseEvent += data => frames.Add((byte[])data);
+
+            // before the frame: noise and an AA that no 08/09 follows
+            prase.Enqueue(new byte[] { 0x55, 0xAA, 0x01 }.Concat(frame.Take(9)).ToArray());
+            Assert.Empty(frames);
+            prase.Enqueue(frame.Skip(9).ToArray());
+
+            Assert.Equal(frame, Assert.Single(frames));
+            Assert.Equal("230.12", new DataDecode2().Decode7760Data(frames[0])[1].LAValue);
+        }
     }
 }

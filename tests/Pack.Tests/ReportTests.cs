@@ -20,9 +20,12 @@ namespace Pack.Tests
         /// <summary>
         /// Run as an exe (mono Pack.Tests.exe DIR): writes the GB voltage and current reports to
         /// DIR. PDFWriter loads its fonts from the exe's folder, so it runs in a process of its own.
+        /// The jobs of StorageTests that need an entry assembly or another time zone run here too.
         /// </summary>
         public static int Main(string[] args)
         {
+            if (StorageTests.RunAsChild(args))
+                return 0;
             PDFWriter writer = new PDFWriter() { strPosition = "测试点甲" };
             AVHarmReport[] v = GbReports(GBType.Voltage), a = GbReports(GBType.Current);
             writer.CreatVoltPDF(System.IO.Path.Combine(args[0], "volt.pdf"), v[0], v[1], v[2]);
@@ -63,16 +66,7 @@ namespace Pack.Tests
 
             string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string exe = new Uri(typeof(ReportTests).Assembly.CodeBase).LocalPath;
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + dir + "\"")
-            { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardError = true };
-            using (Process child = Process.Start(start))
-            {
-                string error = child.StandardError.ReadToEnd();
-                child.WaitForExit();
-                Assert.True(child.ExitCode == 0, error);
-            }
+            RunSelf(dir, "\"" + dir + "\"");
             foreach (string name in new[] { "volt.pdf", "current.pdf" })
             {
                 string text = PdfText(System.IO.Path.Combine(dir, name), out int pages);
@@ -82,6 +76,25 @@ namespace Pack.Tests
                 Assert.Contains("5.00", text);
             }
             Directory.Delete(dir);
+        }
+
+        /// <summary>
+        /// Runs this test exe with ARGS in DIR (env: name, value, ...); fails with its error output.
+        /// </summary>
+        internal static void RunSelf(string dir, string args, params string[] env)
+        {
+            string exe = new Uri(typeof(ReportTests).Assembly.CodeBase).LocalPath;
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + args)
+            { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardError = true };
+            for (int i = 0; i < env.Length; i += 2)
+                start.EnvironmentVariables[env[i]] = env[i + 1];
+            using (Process child = Process.Start(start))
+            {
+                string error = child.StandardError.ReadToEnd();
+                child.WaitForExit();
+                Assert.True(child.ExitCode == 0, error);
+            }
         }
 
         static string Between(string text, string from, string to)
