@@ -154,10 +154,11 @@ namespace Pack
 
             int mode = 0;
             // Any non-zero DarkMode selects dark; a missing or non-numeric value parses to 0.
-            // Setting IsChecked to true raises chkSkin_Checked, which writes "1" back, while false
-            // on an unchecked box raises nothing.
+            // Setting IsChecked to true raises chkSkin_Checked, which writes "1" back; false on the
+            // unchecked box raises nothing, so the light skin is applied by calling its handler.
             int.TryParse(config.ReadConfig("DarkMode"), out mode);
             chkSkin.IsChecked = mode == 0 ? false : true;
+            if (mode == 0) chkSkin_Unchecked(chkSkin, null);
         }
 
         private void btnClear_Click(object sender, RoutedEventArgs e)
