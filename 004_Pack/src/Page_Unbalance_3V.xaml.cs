@@ -226,7 +226,7 @@ namespace Pack
                             lblA3.Visibility = Visibility.Visible;
                             lblV33.Visibility = Visibility.Visible;
                             lblA33.Visibility = Visibility.Visible;
-                            lblU1.Content = string.Format("{0}", dataModels[0].LAValue);
+                            lblU1.Content = string.Format("{0}", dataModels[1].LAValue);
                             lblL1.Tag = "L1";
                             lblL1.Content = string.Format("{0} V", dataModels[2].LAValue);
                             lblL2.Tag = "L2";
@@ -286,7 +286,7 @@ namespace Pack
                             lblA3.Visibility = Visibility.Visible;
                             lblV33.Visibility = Visibility.Visible;
                             lblA33.Visibility = Visibility.Visible;
-                            lblU1.Content = string.Format("{0}", dataModels[0].LCValue);
+                            lblU1.Content = string.Format("{0}", dataModels[1].LCValue);
                             lblL1.Tag = "L1";
                             lblL1.Content = string.Format("{0} A", dataModels[4].LAValue);
                             lblL2.Tag = "L2";
