@@ -1590,6 +1590,7 @@ namespace Pack
             btnDips.Width = 48;
             btnRecord.Width = 48;
             btnSetting.Width = 48;
+            btnSnapshot.Width = 48;
             this.GridBtn.Width = 68;
 
             lblSkinMode.Visibility = Visibility.Hidden;
@@ -1609,6 +1610,7 @@ namespace Pack
             btnDips.Width = 160;
             btnRecord.Width = 160;
             btnSetting.Width = 160;
+            btnSnapshot.Width = 160;
             this.GridBtn.Width = 180;
 
             lblSkinMode.Visibility = Visibility.Visible;
