@@ -154,10 +154,11 @@ namespace Pack
 
             int mode = 0;
             // Any non-zero DarkMode selects dark; a missing or non-numeric value parses to 0.
-            // Setting IsChecked to true raises chkSkin_Checked, which writes "1" back, while false
-            // on an unchecked box raises nothing.
+            // Setting IsChecked to true raises chkSkin_Checked, which writes "1" back; false on the
+            // unchecked box raises nothing, so the light skin is applied by calling its handler.
             int.TryParse(config.ReadConfig("DarkMode"), out mode);
             chkSkin.IsChecked = mode == 0 ? false : true;
+            if (mode == 0) chkSkin_Unchecked(chkSkin, null);
         }
 
         private void btnClear_Click(object sender, RoutedEventArgs e)
@@ -1589,6 +1590,7 @@ namespace Pack
             btnDips.Width = 48;
             btnRecord.Width = 48;
             btnSetting.Width = 48;
+            btnSnapshot.Width = 48;
             this.GridBtn.Width = 68;
 
             lblSkinMode.Visibility = Visibility.Hidden;
@@ -1608,6 +1610,7 @@ namespace Pack
             btnDips.Width = 160;
             btnRecord.Width = 160;
             btnSetting.Width = 160;
+            btnSnapshot.Width = 160;
             this.GridBtn.Width = 180;
 
             lblSkinMode.Visibility = Visibility.Visible;
