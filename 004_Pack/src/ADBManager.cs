@@ -753,6 +753,9 @@ namespace Pack
                     temp.StartTime = DateTime.Parse(Common.ConvertToTime(Common.TimeStampType.T13, (long)dr["startdate"]));
                     temp.StartTimeStamp = dr["startdate"].ToString();
                     temp.EndTimeStamp = dr["enddate"].ToString();
+                    // The session list's End column reads EndTime.
+                    if (temp.EndTimeStamp != "")
+                        temp.EndTime = DateTime.Parse(Common.ConvertToTime(Common.TimeStampType.T13, (long)Convert.ToUInt64(temp.EndTimeStamp)));
                     temp.SampleRate = int.Parse(dr["samplerates"].ToString());
                     temp.SerialNumber = dr["devicename"].ToString();
                     temp.NominalFrequency = double.Parse(dr["nominalfreq"].ToString());
