@@ -124,6 +124,8 @@ namespace Pack.Tests
             // newest first; a Record session ends at its enddate, else at its last value
             List<StorageProjectClass> records = adb.QueryProject(TableType.Record);
             Assert.Equal(new[] { "rec-2", "rec-1" }, records.Select(p => p.Project));
+            // the session list's End column, before a session is opened
+            Assert.Equal(Local(T0 + 7200000), records[0].EndTime);
             adb.QueryRecordData(TableType.Record, records[0]);
             Assert.Equal(Local(T0 + 7200000), records[0].EndTime);
             List<List<HoleRow>> data = adb.QueryRecordData(TableType.Record, records[1]);
