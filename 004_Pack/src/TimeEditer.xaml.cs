@@ -46,7 +46,7 @@ namespace Pack
             set { txtSecond.Text = value.ToString("00"); }
         }
 
-        private static int ReadBox(TextBox box, int max)
+        internal static int ReadBox(TextBox box, int max)
         {
             int value;
             int.TryParse(box.Text, out value);
@@ -57,13 +57,6 @@ namespace Pack
         {
             // Only digits can be typed.
             e.Handled = !e.Text.All(char.IsDigit);
-        }
-
-        private void txt_LostFocus(object sender, RoutedEventArgs e)
-        {
-            // Shows the value that will be read, e.g. "7" as "07" and "75" minutes as "59".
-            TextBox box = (TextBox)sender;
-            box.Text = ReadBox(box, box == txtHour ? 23 : 59).ToString("00");
         }
     }
 }

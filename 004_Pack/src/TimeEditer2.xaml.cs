@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -23,7 +21,7 @@ namespace Pack
         /// </summary>
         public int Hour
         {
-            get { return ReadBox(txtHour, 23); }
+            get { return TimeEditer.ReadBox(txtHour, 23); }
             set { txtHour.Text = value.ToString("00"); }
         }
 
@@ -32,28 +30,14 @@ namespace Pack
         /// </summary>
         public int Minute
         {
-            get { return ReadBox(txtMinute, 59); }
+            get { return TimeEditer.ReadBox(txtMinute, 59); }
             set { txtMinute.Text = value.ToString("00"); }
-        }
-
-        private static int ReadBox(TextBox box, int max)
-        {
-            int value;
-            int.TryParse(box.Text, out value);
-            return Math.Min(Math.Max(value, 0), max);
         }
 
         private void txt_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             // Only digits can be typed.
             e.Handled = !e.Text.All(char.IsDigit);
-        }
-
-        private void txt_LostFocus(object sender, RoutedEventArgs e)
-        {
-            // Shows the value that will be read, e.g. "7" as "07" and "75" as "59".
-            TextBox box = (TextBox)sender;
-            box.Text = ReadBox(box, box == txtHour ? 23 : 59).ToString("00");
         }
     }
 }
