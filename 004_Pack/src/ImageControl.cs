@@ -20,13 +20,5 @@ namespace Pack
         /// 1-based position in the list, the same as the matching IRImageFile's.
         /// </summary>
         public int Index { get; set; }
-
-        /// <summary>
-        /// The list shows the item by this text.
-        /// </summary>
-        public override string ToString()
-        {
-            return FileName;
-        }
     }
 }
