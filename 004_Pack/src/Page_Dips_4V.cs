@@ -230,11 +230,13 @@ namespace Pack
 
                 if (IsFirstData == true)
                 {
-                    StartTime = timeStampNow;
                     IsFirstData = false;
                     // The first batch after a reset has no predecessor, so it is treated as
                     // covering the last second. timeSpan then comes out as 1000 ms.
                     preSampleTimer = timeStampNow.AddSeconds(-1);
+                    // The project starts at that earliest stamp, so the first batch's rows fall
+                    // in the project's window.
+                    StartTime = preSampleTimer;
                 }
 
                 // Milliseconds since the previous batch arrived. This batch's samples are spread

@@ -223,13 +223,14 @@ namespace Pack
 
             if (IsFirstData)
             {
-                // The capture duration in SamplingTimer is counted from this first packet, not
-                // from the moment Start was pressed.
-                StartTime = now;
                 IsFirstData = false;
                 // Backdating by one second makes the first packet's interval 1000 ms, so its
                 // samples span the second before it arrived.
                 preSampleTimer = now.AddSeconds(-1);
+                // The project starts at the first packet's earliest stamp, so its rows fall in
+                // the project's window; the capture duration in SamplingTimer is counted from
+                // there, not from the moment Start was pressed.
+                StartTime = preSampleTimer;
             }
 
             // interval must be read before preSampleTimer is moved to now further down.

@@ -214,14 +214,15 @@ namespace Pack
 
                 if (IsFirstData)
                 {
-                    // StartTime is set from the first batch after IsFirstData is raised, not when
-                    // Start is pressed. The duration check in SamplingTimer and the project's
-                    // start time both use this value.
-                    StartTime = t1;
                     IsFirstData = false;
                     // On the first batch, the previous sample time is set one second back, so ms
                     // is 1000 and the first batch spans one second.
                     preSampleTimer = t1.AddSeconds(-1);
+                    // StartTime is set from the first batch after IsFirstData is raised, not when
+                    // Start is pressed: its earliest stamp, so the batch's rows fall in the
+                    // project's window. The duration check in SamplingTimer and the project's
+                    // start time both use this value.
+                    StartTime = preSampleTimer;
                 }
 
                 // ms is the real time since the previous batch, and it is spread across each

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using _7760Library;
 using Xunit;
 
@@ -80,10 +82,12 @@ namespace Pack.Tests
         [Fact]
         public void TestButtonFrameDecodes()
         {
-            // MainWindow.btnTest_Click: InrushN, 25 VRMS1/2 slots (00 59 DA/DB) then 25 ARMS1/2 zeros
-            byte[] lo = { 0xDA, 0xDA, 0xDA, 0xDB, 0xDB, 0xDB, 0xDB, 0xDA, 0xDA, 0xDB, 0xDB, 0xDA, 0xDA, 0xDB, 0xDA, 0xDB, 0xDB, 0xDA, 0xDB, 0xDB, 0xDB, 0xDB, 0xDB, 0xDB, 0xDB };
-            byte[] frame = Frame(0xE8, 0x50, lo.SelectMany(b => new byte[] { 0x2B, 0x00, 0x59, b }).ToArray(), Fill(25, new byte[] { 0x35, 0, 0, 0 }));
-            Assert.Equal(0xCF, frame.Length);
+            // the frame MainWindow.btnTest_Click feeds in, read from its source (no WPF on Mono):
+            // InrushN, 25 VRMS1/2 slots (00 59 DA/DB) then 25 ARMS1/2 zeros
+            string src = File.ReadAllText(Path.Combine(ResourceTests.PackDir(), "src", "MainWindow.xaml.cs"));
+            string literal = Regex.Match(src, @"btnTest_Click.*?new byte\[\]\s*\{(.*?)\};", RegexOptions.Singleline).Groups[1].Value;
+            byte[] frame = literal.Split(',').Select(b => Convert.ToByte(b.Trim(), 16)).ToArray();
+            Assert.Equal((frame[4] << 8) + frame[5], frame.Length);
 
             List<DataModel> rows = new DataDecode().Decode7760Data(frame);
 

@@ -18,12 +18,18 @@ namespace Pack.Tests
             doc.Descendants().Where(e => e.Attribute(X + "Key") != null)
                .ToDictionary(e => e.Attribute(X + "Key").Value, e => e.Value);
 
-        [Fact]
-        public void EveryKeyAndImageTheCodeNamesIsInEachDictionary()
+        // 004_Pack in the checkout the test exe was built in
+        internal static string PackDir()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!Directory.Exists(Path.Combine(dir.FullName, "004_Pack"))) dir = dir.Parent;
-            string pack = Path.Combine(dir.FullName, "004_Pack");
+            return Path.Combine(dir.FullName, "004_Pack");
+        }
+
+        [Fact]
+        public void EveryKeyAndImageTheCodeNamesIsInEachDictionary()
+        {
+            string pack = PackDir();
 
             // App.UpdateSkin/UpdateCulture only reorder what App.xaml merges; the default goes last.
             var app = XDocument.Load(Path.Combine(pack, "src", "App.xaml"));
