@@ -179,8 +179,49 @@ namespace Pack
                             Console.WriteLine("Not found" + hole2Rows[i].NickName);
                         }
                     }
-
+                    DrawZedGraph(dms);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Plots the frame's half-cycle rows, the rows without a name after the named ones, on
+        /// charts 1 to 4 (L1, L2, L3, N). They are spread evenly over the second before the frame
+        /// arrived, so the time axis spans that second.
+        /// </summary>
+        public void DrawZedGraph(List<DataModel> dms)
+        {
+            List<DataModel> samples = dms.FindAll(m => m.LineName == "");
+            PointPairList[] lists = { pData1, pData2, pData3, pData4 };
+            foreach (PointPairList list in lists)
+            {
+                list.Clear();
+            }
+            DateTime now = DateTime.Now;
+            for (int i = 0; i < samples.Count; i++)
+            {
+                double time = new XDate(now.AddSeconds(-(double)(samples.Count - i) / samples.Count)).XLDate;
+                string[] values = { samples[i].LAValue, samples[i].LBValue, samples[i].LCValue, samples[i].LNValue };
+                for (int line = 0; line < lists.Length; line++)
+                {
+                    double value = 0d;
+                    double.TryParse(values[line], out value);
+                    lists[line].Add(time, value);
+                }
+            }
+
+            ZedGraphControl[] controls = { zedControl1, zedControl2, zedControl3, zedControl4 };
+            for (int line = 0; line < controls.Length; line++)
+            {
+                if (lists[line].Count != 0)
+                {
+                    controls[line].GraphPane.XAxis.Scale.Min = lists[line][0].X;
+                    controls[line].GraphPane.XAxis.Scale.Max = lists[line][lists[line].Count - 1].X;
+                    controls[line].GraphPane.YAxis.Scale.Max = Common.GetYScalMax(lists[line]);
+                    controls[line].GraphPane.YAxis.Scale.Min = Common.GetYScalMin(lists[line]);
+                }
+                controls[line].AxisChange();
+                controls[line].Refresh();
             }
         }
 

@@ -1119,8 +1119,9 @@ namespace Pack
         }
 
         /// <summary>
-        /// Switching to phasors. Checking btnUnbalanceV1 selects Scope4V through
-        /// btnScopeV1_Checked, if it was not already checked, and unchecking btnRun resumes updates
+        /// Switching to phasors. btnUnbalanceV1 selects Scope4V through btnScopeV1_Checked; when
+        /// it is still checked from the last visit no Checked event fires, so the handler is
+        /// called directly. Unchecking btnRun resumes updates
         /// so the diagram fills. The readout buttons are Hidden rather than Collapsed, so the
         /// bottom row keeps its layout space.
         /// </summary>
@@ -1130,7 +1131,7 @@ namespace Pack
             gridAngel.Visibility = Visibility.Visible;
             SPUnbalance.Visibility = Visibility.Visible;
             SPScope.Visibility = Visibility.Collapsed;
-            btnUnbalanceV1.IsChecked = true;
+            if (btnUnbalanceV1.IsChecked == true) btnScopeV1_Checked(btnUnbalanceV1, e); else btnUnbalanceV1.IsChecked = true;
             btnRun.IsChecked = false;
             btnRMS.Visibility = Visibility.Hidden;
             btnCF.Visibility = Visibility.Hidden;
@@ -1151,7 +1152,8 @@ namespace Pack
             SPUnbalance.Visibility = Visibility.Collapsed;
             SPScope.Visibility = Visibility.Visible;
             btnRun.IsChecked = false;
-            btnScopeV1.IsChecked = true;
+            // As above: an already checked btnScopeV1 raises no Checked event.
+            if (btnScopeV1.IsChecked == true) btnScopeV1_Checked(btnScopeV1, e); else btnScopeV1.IsChecked = true;
             btnRMS.Visibility = Visibility.Visible;
             btnCF.Visibility = Visibility.Visible;
             btnTHD.Visibility = Visibility.Visible;

@@ -236,7 +236,6 @@ namespace Pack
                                             cboVoltH.Width = 100;
                                             cboVoltH.Height = 25;
                                             cboVoltH.Name = "cboVoltH";
-                                            cboVoltH.SelectedIndex = 0;
                                             // Removing the six characters of "Volt H" leaves the
                                             // harmonic order, so "Volt H1" gives 1. The combo
                                             // lists orders in column order, so a SelectedIndex
@@ -244,6 +243,7 @@ namespace Pack
                                             int VoltH = int.Parse(hole.Name.Remove(0, 6).ToString());
 
                                             cboVoltH.Items.Add(VoltH);
+                                            cboVoltH.SelectedIndex = 0;
                                             cboVoltH.Margin = new Thickness(5);
                                             cboVoltH.Style = FindResource("DarkCombox") as System.Windows.Style;
                                             cboVoltH.SelectionChanged += CboVoltH_SelectionChanged;
@@ -271,12 +271,12 @@ namespace Pack
                                             cboAmpH.Width = 100;
                                             cboAmpH.Height = 25;
                                             cboAmpH.Name = "cboAmpH";
-                                            cboAmpH.SelectedIndex = 0;
                                             // "Amp H" is five characters long, so "Amp H12" gives
                                             // 12.
                                             int AmpH = int.Parse(hole.Name.Remove(0, 5).ToString());
 
                                             cboAmpH.Items.Add(AmpH);
+                                            cboAmpH.SelectedIndex = 0;
                                             cboAmpH.Margin = new Thickness(5);
                                             cboAmpH.Style = FindResource("DarkCombox") as System.Windows.Style;
                                             cboAmpH.SelectionChanged += CboAmpH_SelectionChanged;
