@@ -1595,8 +1595,9 @@ namespace Pack
             btnSnapshot.Width = 48;
             this.GridBtn.Width = 68;
 
-            lblSkinMode.Visibility = Visibility.Hidden;
-            imgSkinMode.Visibility = Visibility.Hidden;
+            // Collapsed frees their width, so btnHide stays inside the narrow column.
+            lblSkinMode.Visibility = Visibility.Collapsed;
+            imgSkinMode.Visibility = Visibility.Collapsed;
         }
 
         private void btnHide_Unchecked(object sender, RoutedEventArgs e)

@@ -533,14 +533,16 @@ namespace Pack
 
         private void btnHide_Checked(object sender, RoutedEventArgs e)
         {
-            // Hidden rather than Collapsed, so the table keeps its layout space and the chart
-            // beneath shows through.
+            // The table and the chart share a cell, and the chart's WindowsFormsHost would cover
+            // the table, so the toggle shows one of them at a time.
             gridMeter.Visibility = Visibility.Hidden;
+            wfHost.Visibility = Visibility.Visible;
         }
 
         private void btnHide_Unchecked(object sender, RoutedEventArgs e)
         {
             gridMeter.Visibility = Visibility.Visible;
+            wfHost.Visibility = Visibility.Hidden;
         }
     }
 }
