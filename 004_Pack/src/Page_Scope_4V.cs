@@ -1121,9 +1121,8 @@ namespace Pack
         /// <summary>
         /// Switching to phasors. btnUnbalanceV1 selects Scope4V through btnScopeV1_Checked; when
         /// it is still checked from the last visit no Checked event fires, so the handler is
-        /// called directly. Unchecking btnRun resumes updates
-        /// so the diagram fills. The readout buttons are Hidden rather than Collapsed, so the
-        /// bottom row keeps its layout space.
+        /// called directly. Unchecking btnRun resumes updates so the diagram fills. The readout
+        /// buttons are Hidden rather than Collapsed, so the bottom row keeps its layout space.
         /// </summary>
         private void btnShowType_Checked(object sender, RoutedEventArgs e)
         {
