@@ -487,25 +487,25 @@ namespace _7760Library
                 list.Add(n);
             }
 
-            // The window moves forward only 2 bytes per row while reading 8, so neighbouring rows
-            // share values: row j's B equals row j+1's A.
+            // The window moves forward 8 bytes per row, one two-byte value for each of the four
+            // phases, so rows do not share values.
             for (int j = 0; j < dataoff; j++)
             {
                 lineNum++;
                 // 100个闪要换算 %
                 DataModel m1 = new DataModel();
                 m1.LineNum = lineNum;
-                byte[] aa = { bytes[offset + j * 2], bytes[offset + 1 + j * 2] };
+                byte[] aa = { bytes[offset + j * 8], bytes[offset + 1 + j * 8] };
                 float A = (aa[0] * 256 + aa[1]) / 10.0f;
                 m1.LAValue = A.ToString("F1");//换算
-                byte[] bb = { bytes[offset + 2 + j * 2], bytes[offset + 3 + j * 2] };
+                byte[] bb = { bytes[offset + 2 + j * 8], bytes[offset + 3 + j * 8] };
                 float B = (bb[0] * 256 + bb[1]) / 10.0f;
                 m1.LBValue = B.ToString("F1");//换算
-                byte[] cc = { bytes[offset + 4 + j * 2], bytes[offset + 5 + j * 2] };
+                byte[] cc = { bytes[offset + 4 + j * 8], bytes[offset + 5 + j * 8] };
                 float C = (cc[0] * 256 + cc[1]) / 10.0f;
                 m1.LCValue = C.ToString("F1");//换算
 
-                byte[] dd = { bytes[offset + 6 + j * 2], bytes[offset + 7 + j * 2] };
+                byte[] dd = { bytes[offset + 6 + j * 8], bytes[offset + 7 + j * 8] };
                 float D = (dd[0] * 256 + dd[1]) / 10.0f;
                 m1.LNValue = D.ToString("F1");//N线电压
                 if (j == 98)
