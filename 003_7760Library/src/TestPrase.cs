@@ -104,8 +104,8 @@ namespace _7760Library
                     string text3 = zenraraByteTools.byteToIntV9E8(value3, count);
                     string text4 = zenraraByteTools.byteToIntV9E8(value4, count);
                     // Overload and empty strings keep setValue only, with valueFl 0 and dataPoint
-                    // 0. Only A's text is checked, yet B, C and N are parsed on the strength of
-                    // it.
+                    // 0. B, C and N are parsed only when both A's text and their own text pass
+                    // this check.
                     if (!text.Equals(Common.olShow) && !text.Equals(""))
                     {
                         int num2 = text.IndexOf(".");
@@ -114,12 +114,21 @@ namespace _7760Library
                         int num3 = text.Length - num2 - 1;
                         float valueFl = float.Parse(text);
                         modelBaseData.setData(valueFl, num3);
-                        float valueFl2 = float.Parse(text2);
-                        modelBaseData2.setData(valueFl2, num3);
-                        float valueFl3 = float.Parse(text3);
-                        modelBaseData3.setData(valueFl3, num3);
-                        float valueFl4 = float.Parse(text4);
-                        modelBaseData4.setData(valueFl4, num3);
+                        if (!text2.Equals(Common.olShow) && !text2.Equals(""))
+                        {
+                            float valueFl2 = float.Parse(text2);
+                            modelBaseData2.setData(valueFl2, num3);
+                        }
+                        if (!text3.Equals(Common.olShow) && !text3.Equals(""))
+                        {
+                            float valueFl3 = float.Parse(text3);
+                            modelBaseData3.setData(valueFl3, num3);
+                        }
+                        if (!text4.Equals(Common.olShow) && !text4.Equals(""))
+                        {
+                            float valueFl4 = float.Parse(text4);
+                            modelBaseData4.setData(valueFl4, num3);
+                        }
                     }
 
                     // Called after setData so the decoder's own text replaces the reformatted
