@@ -19,8 +19,8 @@ namespace Pack
         private int oldVersion = 0; //从数据库中读到的老版本 
         public ASQLiteOpenHelper(string DbPath)
         {
-            path = DbPath;
-            strFileName = path;
+            path = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(DbPath));
+            strFileName = DbPath;
 
             string strConn = string.Format("Data Source={0};Version=3;",strFileName);
             DbHelper = new DbHelperSQLite(strConn); 
