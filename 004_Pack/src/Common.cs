@@ -954,7 +954,7 @@ namespace Pack
             // Date axes expect X values as XDate numbers, so curves on this chart must use XDate
             // for their X coordinates.
             control.GraphPane.XAxis.Type = AxisType.Date;
-            control.GraphPane.XAxis.Scale.Format = "hh:mm:ss";
+            control.GraphPane.XAxis.Scale.Format = "HH:mm:ss";
             control.AxisChange();
             control.Refresh();
         }
@@ -1093,7 +1093,7 @@ namespace Pack
             basePane.Y2Axis.Color = Colors2;
             basePane.X2Axis.Color = Colors2;
             control.GraphPane.XAxis.Type = AxisType.Date;
-            control.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd hh:mm:ss";
+            control.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd HH:mm:ss";
             control.AxisChange();
             control.Refresh();
         }
