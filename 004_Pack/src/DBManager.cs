@@ -57,7 +57,7 @@ namespace Pack
         /// </summary>
         public List<List<HoleRow>> QueryRecordData(string project)
         {
-            List<ProjectClass> queryRecordClass = QueryProject(project);
+            List<ProjectClass> queryRecordClass = QueryProject(project).Where(p => string.Equals(p.Project, project, StringComparison.OrdinalIgnoreCase)).ToList();
             int _parmCount = queryRecordClass[0].ParmCount;
             int k = 0;
             List<List<HoleRow>> _holeData = new List<List<HoleRow>>();
