@@ -40,6 +40,7 @@ namespace Pack
         }
         private bool Find()
         {
+        retry:
             while (true)
             {
                 if (m_buffer.Count < 6) return false;
@@ -93,7 +94,7 @@ namespace Pack
                 // Dropping only the first byte lets the search resume at the next 0xAA.
                 m_buffer.RemoveRange(0, 1);
                 Console.WriteLine("---------------①解析错误:长度异常---------------");
-                return false;
+                goto retry;
             }
             //获取命令代码
             if (BitConverter.ToInt16(new byte[] { m_buffer[2], m_buffer[3] }, 0) != cmd_code)
@@ -101,7 +102,7 @@ namespace Pack
                 m_buffer.RemoveRange(0, 1);
                 Console.WriteLine("---------------解析错误:命令错误---------------");
 
-                return false;
+                goto retry;
             }
             if (m_buffer[0] == 0xAA && m_buffer.Count >= length)
             {
@@ -114,7 +115,7 @@ namespace Pack
                 {
                     Console.WriteLine("---------------②解析错误:结尾判断异常---------------");
                     m_buffer.RemoveRange(0, 1);
-                    return false;
+                    goto retry;
                 }
             }
             // The frame is still incomplete; the bytes stay until a later Enqueue adds more.

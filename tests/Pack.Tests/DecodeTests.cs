@@ -141,6 +141,10 @@ namespace Pack.Tests
 
             Assert.Equal(frame, Assert.Single(frames));
             Assert.Equal("230.12", new DataDecode2().Decode7760Data(frames[0])[1].LAValue);
+
+            // a late reply to the previous request, then the next frame, in one chunk
+            prase.Enqueue(Frame(0xE4, 0x00, Hdr, Row(21, 120, 0, 0, 0)).Concat(frame).ToArray());
+            Assert.Equal(2, frames.Count);
         }
     }
 }
