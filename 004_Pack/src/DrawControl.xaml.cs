@@ -216,6 +216,7 @@ namespace Pack
             holeRow2s.Add(holeRow2);
             } 
 
+            int firstIndex = startIndex;
             for (int j = 0; j < dataGraphConfigs.Count; j++)
             {
                 if (dataGraphConfigs[j].IsShowGraph)
@@ -240,7 +241,8 @@ namespace Pack
                     // A series can hold fewer rows than storageData[0], so the window is shifted
                     // the same way as in Draw. endIndex is a count of points, not an index: a
                     // series of 80 rows with 100 to show draws rows 0 to 79. The shifted
-                    // startIndex stays in effect for the graphs that follow.
+                    // startIndex applies to this graph only.
+                    startIndex = firstIndex;
                     if (filteredData.Count < startIndex + showNum)
                     {
                         startIndex = filteredData.Count - showNum < 0 ? 0 : filteredData.Count - showNum;
@@ -445,6 +447,8 @@ namespace Pack
                     {
                         CurveControl curveControl = gridGraph.Children[i] as CurveControl;
                         OxyPlot.Wpf.PlotView plotView1 = curveControl.plotView;
+                        if (SelectIndex >= (plotView1.Model.Series[0] as LineSeries).Points.Count)
+                            continue;
 
                         lblTitle.Content = DateTimeAxis.ToDateTime((plotView1.Model.Series[0] as LineSeries).Points[SelectIndex].X).ToString("yyyy/MM/dd HH:mm:ss");
                         curveControl.lblPhaseAValue.Content = (plotView1.Model.Series[0] as LineSeries).Points[SelectIndex].Y.ToString();
@@ -475,7 +479,7 @@ namespace Pack
             System.Windows.Point point = e.GetPosition(this);
             // The mouse position is converted into the first chart's PlotView coordinates, the
             // space GetNearestPoint works in.
-            System.Windows.Point point1 = curveControl1.TranslatePoint(point, plotView);
+            System.Windows.Point point1 = this.TranslatePoint(point, plotView);
 
 
             // Positions left of the PlotView's edge are ignored.
@@ -486,7 +490,7 @@ namespace Pack
                 //获取最近的点
                 TrackerHitResult result = plotView.Model.Series[0].GetNearestPoint(pos, false);
                 // With interpolation off, the result is an actual sample. Its index is used for
-                // every chart, so all charts must hold the same number of points as the first.
+                // every chart that holds that many points; shorter charts are skipped.
                 SelectIndex = (int)result.Index;
                 for (int i = 0; i < gridGraph.Children.Count; i++)
                 {
@@ -495,6 +499,8 @@ namespace Pack
                     {
                         CurveControl curveControl = gridGraph.Children[i] as CurveControl;
                         OxyPlot.Wpf.PlotView plotView1 = curveControl.plotView;
+                        if ((int)result.Index >= (plotView1.Model.Series[0] as LineSeries).Points.Count)
+                            continue;
                         lblTitle.Content = DateTimeAxis.ToDateTime((plotView1.Model.Series[0] as LineSeries).Points[(int)result.Index].X).ToString("yyyy/MM/dd HH:mm:ss");
 
                         curveControl.lblPhaseAValue.Content = (plotView1.Model.Series[0] as LineSeries).Points[(int)result.Index].Y.ToString();
@@ -539,7 +545,7 @@ namespace Pack
                 OxyPlot.Wpf.PlotView plotView = curveControl1.plotView;
                 //获取鼠标选中的点 LineSeries 获取鼠标相对Grid的坐标
                 System.Windows.Point point = e.GetPosition(this);
-                System.Windows.Point point1 = curveControl1.TranslatePoint(point, plotView);
+                System.Windows.Point point1 = this.TranslatePoint(point, plotView);
 
 
                 if (point1.X > 0)
@@ -558,6 +564,8 @@ namespace Pack
                         {
                             CurveControl curveControl = gridGraph.Children[i] as CurveControl;
                             OxyPlot.Wpf.PlotView plotView1 = curveControl.plotView;
+                            if ((int)result.Index >= (plotView1.Model.Series[0] as LineSeries).Points.Count)
+                                continue;
                             lblTitle.Content = DateTimeAxis.ToDateTime((plotView1.Model.Series[0] as LineSeries).Points[(int)result.Index].X).ToString("yyyy/MM/dd HH:mm:ss");
 
                             curveControl.lblPhaseAValue.Content = (plotView1.Model.Series[0] as LineSeries).Points[(int)result.Index].Y.ToString();
