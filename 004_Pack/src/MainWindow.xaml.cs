@@ -1516,14 +1516,18 @@ namespace Pack
                     //接收服务端发过来的数据
                     byte[] buffer = new byte[8000];
                     // Receive blocks on a thread-pool thread. Only the r bytes read are copied
-                    // out, because Enqueue takes the whole array. The loop has no exit; the
-                    // process exit in Window_Closed ends it.
+                    // out, because Enqueue takes the whole array. The loop ends when the server
+                    // closes the connection; otherwise the process exit in Window_Closed ends it.
                     int r = socketClient.Receive(buffer);
                     if (r > 0)
                     {
                         byte[] buff = new byte[r];
                         Array.Copy(buffer, buff, r);
                         dataPrase.Enqueue(buff);
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
             });
@@ -1786,9 +1790,9 @@ namespace Pack
                             // Completion is judged by size: the saved file must match the size
                             // reported by ls -l exactly. For example, 2048000 of 2048000 bytes
                             // gives 100 and the success message, while 1024000 gives 50 and the
-                            // failure message. With packSize 0 the result is Infinity or NaN,
-                            // which also shows failure.
-                            progress.testPro.Value = length * 100.0 / packSize;
+                            // failure message. With packSize 0 the value is set to 0, which also
+                            // shows failure.
+                            progress.testPro.Value = packSize != 0 ? length * 100.0 / packSize : 0;
 
                             if (progress.testPro.Value == 100)
                             {
