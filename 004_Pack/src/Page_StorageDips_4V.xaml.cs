@@ -142,6 +142,10 @@ namespace Pack
                     HoleRow tempHole = holes[i];
 
                     XDate xd = new XDate(tempHole.TimeStamp);
+                    pData1.Add(new PointPair(xd, double.Parse(tempHole.Value1)));
+                    pData2.Add(new PointPair(xd, double.Parse(tempHole.Value2)));
+                    pData3.Add(new PointPair(xd, double.Parse(tempHole.Value3)));
+                    pData4.Add(new PointPair(xd, double.Parse(tempHole.Value4)));
 
                     i++;
                 }
@@ -226,7 +230,7 @@ namespace Pack
             XDate aXDate, bXDate;
             // double.Parse uses the current culture and throws FormatException on a value string
             // it cannot read.
-            for (int i = 0; i < recordData[0].Count; i++)
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow tempHole = recordData[index][i];
 
@@ -517,11 +521,11 @@ namespace Pack
                             StorageProjectClass projectOpen = tempProjectsOpen.ElementAt(0);
                             // storageData must be replaced before SelectedIndex is set below.
                             // Setting the index raises SelectionChanged, which reads storageData.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Dips, projectOpen);
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Dips, projectOpen).Where(r => r.Count != 0).ToList();
 
-                            // Empty recordings get no list row, so a listView1 index matches a
-                            // storageData index only while no recording is empty. Each row copies
-                            // only the name and values of the last sample, not its timestamp.
+                            // Empty recordings are left out, so a listView1 index is also a
+                            // storageData index. Each row copies only the name and values of the
+                            // last sample, not its timestamp.
                             foreach (List<HoleRow> holes in storageData)
                             {
                                 if (holes.Count != 0)
@@ -687,8 +691,8 @@ namespace Pack
 
                                 // The row count and every timestamp come from the first recording,
                                 // so the recordings are read as if sample i were taken at the same
-                                // moment in each. Every recording needs at least count1 samples,
-                                // or sqlProjects[j][i] throws.
+                                // moment in each. A recording with fewer than count1 samples
+                                // leaves its later cells empty.
                                 for(int i = 0; i < count1; i++)
                                 {
                                     
@@ -699,6 +703,7 @@ namespace Pack
                                     dr2[1] = sqlProjects[0][i].TimeStamp.ToString("HH:mm:ss");
                                     for (int j = 0; j < count; j++)
                                     {
+                                        if (i >= sqlProjects[j].Count) continue;
                                         // Each recording j fills four adjacent columns after the
                                         // date and time columns. For example, j = 2 writes
                                         // Value1..Value4 into columns 10..13 (2 + 2*4 = 10).
