@@ -131,7 +131,7 @@ namespace Pack
             pData3.Clear();
             pData4.Clear();
 
-            for (int i = 0; i < recordData[0].Count; i++)
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow m_lvup = recordData[index][i];
                 XDate time = new XDate(m_lvup.TimeStamp);                
@@ -420,9 +420,10 @@ namespace Pack
                             // SelectionChanged, which the -1 check there ignores.
                             holeRows.Clear();                            
                             StorageProjectClass items = selectFile.ElementAt(0);
-                            // storageData is replaced by the full query result, so the
-                            // storageCount cap does not apply to an opened recording.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Inrush, items);
+                            // storageData is replaced by the query result without its empty
+                            // groups, so the storageCount cap does not apply to an opened
+                            // recording and a list row index is also a storageData index.
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Inrush, items).Where(g => g.Count != 0).ToList();
                             foreach(List<HoleRow> listHole in storageData)
                             {
                                 if(listHole.Count != 0)
@@ -534,8 +535,8 @@ namespace Pack
                                 ModelHandler<CsvData> help = new ModelHandler<CsvData>();
                                 List<CsvData> model = new List<CsvData>();
                                 // rowCount is the number of channel groups. dataCount comes from
-                                // group 0, so an empty query result throws here, and every group
-                                // needs at least dataCount rows.
+                                // group 0, so an empty query result throws here. Cells of groups
+                                // with fewer rows stay blank.
                                 int rowCount =item.Count();
                                 int dataCount = item[0].Count();
                                 // A one-row header table holding the recording's start and end
@@ -590,6 +591,7 @@ namespace Pack
                                     {
                                         // Group j's L1 to N land in columns j*4+2 to j*4+5. For
                                         // example, group 1 fills columns 6, 7, 8 and 9.
+                                        if (i >= item[j].Count) continue;
                                         dr[j*4 + 2] = item[j][i].Value1;
                                         dr[j * 4 + 1 + 2] = item[j][i].Value2;
                                         dr[j * 4 + 2 + 2] = item[j][i].Value3;
