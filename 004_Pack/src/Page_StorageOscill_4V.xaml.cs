@@ -222,9 +222,8 @@ namespace Pack
             pData3 = new PointPairList();
             pData4 = new PointPairList();
 
-            // The loop count comes from group 0 but the points come from group index. Group index
-            // must therefore hold at least as many rows as group 0.
-            for (int i = 0; i < recordData[0].Count(); i++)
+            // The loop count and the points both come from group index.
+            for (int i = 0; i < recordData[index].Count(); i++)
             {
                 HoleRow pm = recordData[index][i];
 
@@ -270,9 +269,9 @@ namespace Pack
             XDate Xmax = new XDate(DateTime.Now);
             Xmax.AddSeconds(storageCount + 1);
 
-            // The axis window runs from the first to the last point of pData1. This assumes that a
-            // non-empty recordData also gave the selected group at least one point.
-            if (recordData.Count != 0)
+            // The axis window runs from the first to the last point of pData1. With no points the
+            // fallback window is kept.
+            if (pData1.Count != 0)
             {
                 Xmin = new XDate(pData1[0].X);
                 Xmax = new XDate(pData1[pData1.Count - 1].X);
@@ -524,17 +523,17 @@ namespace Pack
                             holeRows.Clear();
                             StorageProjectClass sp = selected1.ElementAt(0);
                             CurrentProject = sp;
-                            // storageData is replaced here, and the selection handler uses it as
-                            // its source, so it must be loaded before the list selection changes.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Oscill, sp);
+                            // storageData is replaced here, without its empty groups, and the
+                            // selection handler uses it as its source, so it must be loaded before
+                            // the list selection changes.
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Oscill, sp).Where(g => g.Count != 0).ToList();
                             foreach (List<HoleRow> datas in storageData)
                             {
                                 if (datas.Count != 0)
                                 {
                                     HoleRow data = datas.Last();
-                                    // Only the latest row of each non-empty group is shown.
-                                    // TimeStamp is not copied, and empty groups are skipped, so
-                                    // the list can be shorter than storageData.
+                                    // Only the latest row of each group is shown. TimeStamp is
+                                    // not copied.
                                     holeRows.Add(new HoleRow() { Name = data.Name, NickName = data.NickName, Value1 = data.Value1, Value2 = data.Value2, Value3 = data.Value3, Value4 = data.Value4 });
                                 }
                             }
@@ -650,8 +649,8 @@ namespace Pack
                                 List<CsvData> csvDatas = new List<CsvData>();
 
                                 // L is the number of groups and H is the row count of group 0. The
-                                // loop below reads index i from every group, so every group needs
-                                // at least H rows, and group 0 must exist.
+                                // loop below reads index i from every group that has that row, and
+                                // group 0 must exist.
                                 int L = recordData2.Count();
                                 int H = recordData2[0].Count();
 
@@ -676,9 +675,10 @@ namespace Pack
                                 dtRecordData.Columns.Add(FindResource("lblExcelTime") as string);
 
                                 // Each group adds four columns named after its first row, such as
-                                // "<Name> A" to "<Name> N". An empty group gets plain A, B, C and
-                                // N. DataTable column names must be unique, so a repeated name
-                                // makes Columns.Add throw DuplicateNameException.
+                                // "<Name> A" to "<Name> N". An empty group gets A, B, C and N
+                                // after its group index, such as "2 A". DataTable column names
+                                // must be unique, so a repeated name makes Columns.Add throw
+                                // DuplicateNameException.
                                 foreach (var recordData in recordData2)
                                 {
                                     if (recordData.Count > 0)
@@ -690,10 +690,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        dtRecordData.Columns.Add("A");
-                                        dtRecordData.Columns.Add("B");
-                                        dtRecordData.Columns.Add("C");
-                                        dtRecordData.Columns.Add("N");
+                                        int groupNo = recordData2.IndexOf(recordData);
+                                        dtRecordData.Columns.Add(groupNo + " A");
+                                        dtRecordData.Columns.Add(groupNo + " B");
+                                        dtRecordData.Columns.Add(groupNo + " C");
+                                        dtRecordData.Columns.Add(groupNo + " N");
                                     }
                                 }
 
@@ -708,6 +709,10 @@ namespace Pack
                                     row[1] = recordData2[0][i].TimeStamp.ToString("HH:mm:ss");
                                     for (int j = 0; j < L; j++)
                                     {
+                                        if (i >= recordData2[j].Count)
+                                        {
+                                            continue;
+                                        }
                                         row[j * 4 + 2] = recordData2[j][i].Value1;
                                         row[j * 4 + 1 + 2] = recordData2[j][i].Value2;
                                         row[j * 4 + 2 + 2] = recordData2[j][i].Value3;
