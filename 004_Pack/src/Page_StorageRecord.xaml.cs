@@ -194,9 +194,8 @@ namespace Pack
             pData2 = new PointPairList();
             pData3 = new PointPairList();
             pData4 = new PointPairList();
-            // The loop length comes from the first series, so every series must have at least as
-            // many rows as recordData[0]; a shorter one throws ArgumentOutOfRangeException.
-            for (int i = 0; i < recordData[0].Count; i++)
+            // The loop length comes from the selected series.
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow holeRow = recordData[index][i];
                 XDate dt = new XDate(holeRow.TimeStamp);
@@ -230,15 +229,15 @@ namespace Pack
                 LogZedControl4.GraphPane.YAxis.Scale.Min = Common.GetYScalMin(pData4);
             }
 
-            // This fallback spans now to now + 61 s (storageCount 60 + 1). Whenever recordData has
-            // series it is replaced by the first and last timestamps, which assumes the rows are
+            // This fallback spans now to now + 61 s (storageCount 60 + 1). Whenever there are
+            // points it is replaced by the first and last timestamps, which assumes the rows are
             // in time order.
             XDate xDate1 = new XDate(DateTime.Now);
             XDate xDate2 = new XDate(DateTime.Now);
 
             xDate2.AddSeconds(storageCount + 1);
 
-            if (recordData.Count != 0)
+            if (pData1.Count != 0)
             {
                 xDate1 = new XDate(pData1[0].X);
                 xDate2 = new XDate(pData1[pData1.Count - 1].X);
@@ -476,12 +475,11 @@ namespace Pack
                         CurrentProject = project;
                         // storageData and CurrentProject keep the opened recording. The trend
                         // charts and the PDF report use them, not whatever is checked later.
-                        storageData = ownerWindow.dbManager.QueryRecordData(TableType.Record, project);
+                        storageData = ownerWindow.dbManager.QueryRecordData(TableType.Record, project).Where(r => r.Count != 0).ToList();
                         foreach (var storagedatalist in storageData)
                         {
-                            // Each non-empty series adds its last row as a summary line, and empty
-                            // series are skipped. listView1 indices are used as storageData
-                            // indices, so they only line up when no series is empty.
+                            // Each series adds its last row as a summary line. Empty series were
+                            // left out above, so listView1 indices are also storageData indices.
                             if (storagedatalist.Count != 0)
                             {
                                 HoleRow lastRow = storagedatalist.Last();
@@ -735,9 +733,9 @@ namespace Pack
                                         valueType = GBLibrary.ValueType.Voltage;
                                         for (int roundindex = 0; roundindex < storageData.Count; roundindex++)
                                         {
-                                            // Series are matched by the Name of their first row,
-                                            // so an empty series throws here. Series with other
-                                            // names are ignored.
+                                            // Series are matched by the Name of their first row;
+                                            // empty series were left out when the recording was
+                                            // opened. Series with other names are ignored.
                                             switch (storageData[roundindex][0].Name)
                                             {
                                                 case "Vfund":
