@@ -175,7 +175,7 @@ namespace Pack
             XDate maxTime = new XDate(DateTime.Now);
             XDate minTime = new XDate(DateTime.Now);
             minTime.AddSeconds(storageCount + 1);
-            if (storageData.Count != 0)
+            if (pData1.Count != 0)
             {
                 // While the window is filling, the axis starts one second before the first point
                 // and ends storageCount seconds after it. For example, a first point at 10:00:00
@@ -224,10 +224,9 @@ namespace Pack
             pData3 = new PointPairList();
             pData4 = new PointPairList();
 
-            // The loop length comes from recordData[0] while the values come from
-            // recordData[index]. The selected list therefore needs at least as many rows as the
-            // first one, and index must be in range.
-            for (int i = 0; i < recordData[0].Count; i++)
+            // The loop length and the values both come from recordData[index], and index must be
+            // in range.
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow holeRow = recordData[index][i];
                 XDate time1 = new XDate(holeRow.TimeStamp);
@@ -263,7 +262,7 @@ namespace Pack
             minTime.AddSeconds(storageCount + 1);
             // The X range runs from the first to the last point of L1, which assumes the rows are
             // in time order and that all four charts share the same timestamps.
-            if (recordData.Count != 0)
+            if (pData1.Count != 0)
             {
                 maxTime = new XDate(pData1[0].X);
                 minTime = new XDate(pData1[pData1.Count - 1].X);
@@ -501,13 +500,13 @@ namespace Pack
                             holeRows.Clear();
                             StorageProjectClass project = information.ElementAt(0);
                             // The whole buffer is replaced by the session data, one inner list per
-                            // meter, with no storageCount limit. The list view shows only each
-                            // meter's last sample.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Transient, project);
+                            // meter that has samples, with no storageCount limit. The list view
+                            // shows only each meter's last sample.
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Transient, project).Where(r => r.Count != 0).ToList();
                             foreach (List<HoleRow> row in storageData)
                             {
-                                // Rows are added only for non-empty lists, while the selected list
-                                // index is later used directly as an index into storageData.
+                                // Rows are added only for non-empty lists, so the selected list
+                                // index matches its index into storageData.
                                 if (row.Count != 0)
                                 {
                                     HoleRow hole = row.Last();
@@ -620,8 +619,8 @@ namespace Pack
                                 ModelHandler<CsvData> modelHandler1 = new ModelHandler<CsvData>();
 
                                 List<CsvData> csvDatas1 = new List<CsvData>();
-                                // Row count and timestamps come from the first meter only, so
-                                // every meter must hold at least recordCount samples. The session
+                                // Row count and timestamps come from the first meter only, and a
+                                // meter with fewer samples leaves its cells empty. The session
                                 // must also contain at least one meter list, or indexing [0]
                                 // throws.
                                 int meterCount = transientData1.Count();
@@ -669,6 +668,7 @@ namespace Pack
                                     dr[1] = transientData1[0][i].TimeStamp.ToString("HH:mm:ss");
                                     for (int j = 0; j < meterCount; j++)
                                     {
+                                        if (i >= transientData1[j].Count) continue;
                                         // Each meter owns four consecutive columns after the two
                                         // date/time columns: column = j * 4 + k + 2. For example,
                                         // the second meter (j = 1) puts Value3 (k = 2) in column 1
