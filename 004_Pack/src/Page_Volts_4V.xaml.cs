@@ -236,8 +236,8 @@ namespace Pack
                         for (int rowIndex = 0; rowIndex < holeRows.Count; rowIndex++)
                         {
                             // Rows are matched by NickName against LineName and kept in holeRows
-                            // order. A quantity absent from the sample adds no row, and the rows
-                            // stored here carry values and time but no Name.
+                            // order. A quantity absent from the sample adds a "---" row, and the
+                            // rows stored here carry values and time but no Name.
                             DataModel model = dataModel.Find(o => o.LineName == holeRows[rowIndex].NickName);
 
                             if (model != null)
@@ -252,6 +252,10 @@ namespace Pack
                                     row.TimeStamp = addTime;
                                     holeRow.Add(row);
                                 }
+                            }
+                            else
+                            {
+                                holeRow.Add(new HoleRow() { Value1 = "---", Value2 = "---", Value3 = "---", Value4 = "---", TimeStamp = addTime });
                             }
                         }
                         AddStorageData(Common.CopyList(holeRow.ToList()));
@@ -682,10 +686,10 @@ namespace Pack
 
         private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            System.Drawing.Graphics gLeft = zedControl1.CreateGraphics();
-            System.Drawing.Graphics gLeft2 = zedControl2.CreateGraphics();
-            System.Drawing.Graphics gLeft3 = zedControl3.CreateGraphics();
-            System.Drawing.Graphics gLeft4 = zedControl4.CreateGraphics();
+            zedControl1.CreateGraphics().Dispose();
+            zedControl2.CreateGraphics().Dispose();
+            zedControl3.CreateGraphics().Dispose();
+            zedControl4.CreateGraphics().Dispose();
             // Every mouse move over any chart repaints all four before DrawLine runs.
             zedControl1.Refresh();
             zedControl2.Refresh();
