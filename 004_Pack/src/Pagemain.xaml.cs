@@ -168,6 +168,7 @@ namespace Pack
         //载入影像 //抓取copy檔，建立影像清單
         public void LoadImg(String path)
         {
+            CancellationToken token = this.token;
             try
             {
                 // Runs on a pool thread. It filters to .jpg off the UI thread, then rebuilds
