@@ -19,8 +19,8 @@ namespace Pack
             set
             {
                 _directory = value;
-                // Each assignment loads the folder again. Update adds files without clearing, so
-                // items already in the list stay.
+                // Each assignment loads the folder again. Update clears the list before adding
+                // files, so items of the previous load are replaced.
                 Update();
             }
         }
@@ -57,6 +57,7 @@ namespace Pack
         }
         private void Update()
         {
+            this.Clear();
             this._directory.Refresh();
             // If either static field holds a value not matched below, no file is added.
             switch (PhotoList.OrderType2)
