@@ -36,7 +36,7 @@ namespace Pack
         /// <returns></returns>
         public static DateTime ConvertStringToDateTime(string timeStamp)
         {
-            DateTime dtStart = TimeZone.CurrentTimeZone.ToUniversalTime(new DateTime(1970, 1, 1));
+            DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             // long.Parse throws on text that is not a whole number. Multiplying by 10000 turns
             // milliseconds back into ticks.
             long lTime = long.Parse(timeStamp) * 10000;
