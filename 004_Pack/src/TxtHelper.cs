@@ -74,9 +74,9 @@ namespace Pack
                 string b = readFile.ReadLine();
                 if (i >= n + 1)
                 {
-                    // Only whitespace runs between word characters collapse to one space, so the
-                    // tabs that dt2txt writes also act as separators.
-                    b = Regex.Replace(b, @"\b\s+\b", " ");   //去掉多余空格
+                    // Only space runs between word characters collapse to one space; each tab
+                    // that dt2txt writes acts as a separator of its own.
+                    b = Regex.Replace(b, @"\b[ ]+\b", " ").Replace('\t', ' ');   //去掉多余空格
                     string[] dvr;
                     dvr = b.Split(' ');
                     DataRow row = dt.NewRow();
