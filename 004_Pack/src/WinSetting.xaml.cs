@@ -93,10 +93,10 @@ namespace Pack
                     break;
             }
 
-            // Unlike ColorType, WiringType has no fallback. A value that is not an integer makes
-            // int.Parse throw and stops Loaded before Freq and Vnom are restored. A value outside
+            // Like ColorType, a value that is not an integer leaves lastType at 0. A value outside
             // 0 to 2 checks no wiring button and keeps the constructor's default diagram.
-            int lastType = int.Parse(config.ReadConfig("WiringType"));
+            int lastType = 0;
+            int.TryParse(config.ReadConfig("WiringType"), out lastType);
 
             switch (lastType)
             {
@@ -666,10 +666,12 @@ namespace Pack
             config.WriteConfig("ColorType", ((int)CurrentStaandard).ToString());
 
             #region 保存标称值配置
-            // Both boxes need a selection when the window closes. Loaded selects only a stored
+            // A box with no selection keeps its stored value. Loaded selects only a stored
             // string equal to one of the items.
-            config.WriteConfig("Freq", cboFreq.SelectedItem.ToString());
-            config.WriteConfig("Vnom", cboVnom.SelectedItem.ToString());
+            if (cboFreq.SelectedItem != null)
+                config.WriteConfig("Freq", cboFreq.SelectedItem.ToString());
+            if (cboVnom.SelectedItem != null)
+                config.WriteConfig("Vnom", cboVnom.SelectedItem.ToString());
             // At most one wiring button is checked at a time. If none is, for example after a
             // stored type outside 0 to 2 with no click since, WiringType is not written and keeps
             // its old value.
@@ -687,8 +689,10 @@ namespace Pack
             }
             // The shared values change only on close, using the same strings just saved, for
             // example "230V".
-            Common.configVnom = cboVnom.SelectedItem.ToString();
-            Common.configFreq = cboFreq.SelectedItem.ToString();
+            if (cboVnom.SelectedItem != null)
+                Common.configVnom = cboVnom.SelectedItem.ToString();
+            if (cboFreq.SelectedItem != null)
+                Common.configFreq = cboFreq.SelectedItem.ToString();
             #endregion
         }
 
