@@ -62,12 +62,11 @@ namespace Pack
             // Limit is in GBK bytes: a Chinese character counts 2, a Latin letter 1, so 11 letters
             // or 6 Chinese characters exceed it.
             var limitNum = 10; //限制最大byte长度
-            var txtLen = txt.Text.Length;
-            // Measures the text already in the box, before the typed character is added.
-            var byteLen = Encoding.GetEncoding("GBK").GetByteCount(txt.Text);
+            // Measures the text as it would be once the typed input replaces the selection.
+            var byteLen = Encoding.GetEncoding("GBK").GetByteCount(txt.Text.Remove(txt.SelectionStart, txt.SelectionLength).Insert(txt.SelectionStart, e.Text));
             if (byteLen > limitNum)
             {
-                txt.Text = txt.Text.Substring(0, txtLen - 1); //超出后，删除最后一个字符
+                e.Handled = true; //超出后，取消本次输入
                 
             }
             else
