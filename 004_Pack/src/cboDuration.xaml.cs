@@ -39,7 +39,7 @@ namespace Pack
 
         private void btnLeft_Click(object sender, RoutedEventArgs e)
         {
-            if (PART_ComBox.SelectedIndex != 0)
+            if (PART_ComBox.SelectedIndex > 0)
             {
                 PART_ComBox.SelectedIndex -= 1;
             }
