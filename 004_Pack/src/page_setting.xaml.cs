@@ -99,9 +99,10 @@ namespace Pack
                 default:
                     break;
             }
-            // WiringType must hold an integer. 0, 1 and 2 map to the three wiring buttons, and any
-            // other number leaves all of them unchecked.
-            int idx = int.Parse(config.ReadConfig("WiringType"));
+            // 0, 1 and 2 map to the three wiring buttons, and any other number leaves all of them
+            // unchecked. If the text is not an integer, TryParse leaves 0.
+            int idx = 0;
+            int.TryParse(config.ReadConfig("WiringType"), out idx);
             switch (idx)
             {
                 case 0:
@@ -737,12 +738,15 @@ namespace Pack
             // Stored as the enum's integer. WinSetting_Loaded maps it back through its switch, so
             // the two must agree.
             config.WriteConfig("ColorType",((int)this.CurrentStaandard).ToString());
-            string vnom = this.cboVnom.SelectedItem.ToString();
-            this.config.WriteConfig("Freq", this.cboFreq.SelectedItem.ToString());
-            this.config.WriteConfig("Vnom", this.cboVnom.SelectedItem.ToString());
+            if (this.cboFreq.SelectedItem != null)
+                this.config.WriteConfig("Freq", this.cboFreq.SelectedItem.ToString());
+            if (this.cboVnom.SelectedItem != null)
+                this.config.WriteConfig("Vnom", this.cboVnom.SelectedItem.ToString());
             // Updates the shared values in Common as well as the stored copy.
-            Common.configFreq = this.cboFreq.SelectedItem.ToString();
-            Common.configVnom = this.cboVnom.SelectedItem.ToString();
+            if (this.cboFreq.SelectedItem != null)
+                Common.configFreq = this.cboFreq.SelectedItem.ToString();
+            if (this.cboVnom.SelectedItem != null)
+                Common.configVnom = this.cboVnom.SelectedItem.ToString();
             // The buttons share one group, so at most one branch writes. If none is checked,
             // WiringType is not written and the stored value stays.
             if (this.btn3WYE3V.IsChecked == true)
@@ -760,8 +764,10 @@ namespace Pack
                 this.config.WriteConfig("WiringType", "2");
 
             }
-            Common.configVnom = this.cboVnom.SelectedItem.ToString();
-            Common.configFreq = this.cboFreq.SelectedItem.ToString();
+            if (this.cboVnom.SelectedItem != null)
+                Common.configVnom = this.cboVnom.SelectedItem.ToString();
+            if (this.cboFreq.SelectedItem != null)
+                Common.configFreq = this.cboFreq.SelectedItem.ToString();
             // The language buttons share a group, so at most one branch writes. With none checked,
             // the stored language stays.
             if (this.btnENUS.IsChecked == true)
