@@ -1131,7 +1131,7 @@ namespace Pack
         {
             zedGraphAll.RestoreScale(zedGraphAll.GraphPane);
             // Restoring the scale also resets the X axis label format to date and time.
-            zedGraphAll.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd hh:mm:ss";
+            zedGraphAll.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd HH:mm:ss";
             zedGraphAll.Refresh();
         }
 
