@@ -1535,14 +1535,14 @@ namespace Pack
         /// </summary>
         private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            zedControl1.CreateGraphics();
-            zedControl2.CreateGraphics();
-            zedControl3.CreateGraphics();
-            zedControl4.CreateGraphics();
-            LogZedControl1.CreateGraphics();
-            LogZedControl2.CreateGraphics();
-            LogZedControl3.CreateGraphics();
-            LogZedControl4.CreateGraphics();
+            zedControl1.CreateGraphics().Dispose();
+            zedControl2.CreateGraphics().Dispose();
+            zedControl3.CreateGraphics().Dispose();
+            zedControl4.CreateGraphics().Dispose();
+            LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
 
             zedControl1.Refresh();
             zedControl2.Refresh();

@@ -847,10 +847,10 @@ namespace Pack
 
         private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.zedControl1.CreateGraphics();
-            this.zedControl2.CreateGraphics();
-            this.zedControl3.CreateGraphics();
-            this.zedControl4.CreateGraphics();
+            this.zedControl1.CreateGraphics().Dispose();
+            this.zedControl2.CreateGraphics().Dispose();
+            this.zedControl3.CreateGraphics().Dispose();
+            this.zedControl4.CreateGraphics().Dispose();
             // All four graphs are repainted before DrawLine runs on each move.
             this.zedControl1.Refresh();
             this.zedControl2.Refresh();

@@ -801,10 +801,10 @@ namespace Pack
         /// </summary>
         private void zedControl1_MouseMove(object sender, Forms.MouseEventArgs e)
         {
-            Graphics g = LogZedControl1.CreateGraphics();
-            Graphics g1 = LogZedControl2.CreateGraphics();
-            Graphics g2 = LogZedControl3.CreateGraphics();
-            Graphics g3 = LogZedControl4.CreateGraphics();
+            LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
             LogZedControl1.Refresh();
             LogZedControl2.Refresh();
             LogZedControl3.Refresh();

@@ -678,10 +678,10 @@ namespace Pack
         /// </summary>
         private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            this.LogZedControl1.CreateGraphics();
-            this.LogZedControl2.CreateGraphics();
-            this.LogZedControl3.CreateGraphics();
-            this.LogZedControl4.CreateGraphics();
+            this.LogZedControl1.CreateGraphics().Dispose();
+            this.LogZedControl2.CreateGraphics().Dispose();
+            this.LogZedControl3.CreateGraphics().Dispose();
+            this.LogZedControl4.CreateGraphics().Dispose();
 
             LogZedControl1.Refresh();
             LogZedControl2.Refresh();

@@ -814,10 +814,10 @@ namespace Pack
         /// </summary>
         private void zedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            LogZedControl1.CreateGraphics();
-            LogZedControl2.CreateGraphics();
-            LogZedControl3.CreateGraphics();
-            LogZedControl4.CreateGraphics();
+            LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
             LogZedControl1.Refresh();
             LogZedControl2.Refresh();
             LogZedControl3.Refresh();

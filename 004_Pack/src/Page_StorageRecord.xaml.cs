@@ -941,10 +941,10 @@ namespace Pack
         {
             // All four charts are refreshed before DrawLine, so drawing from an earlier mouse
             // position on any chart is repainted away.
-            this.LogZedControl1.CreateGraphics();
-            this.LogZedControl2.CreateGraphics();
-            this.LogZedControl3.CreateGraphics();
-            this.LogZedControl4.CreateGraphics();
+            this.LogZedControl1.CreateGraphics().Dispose();
+            this.LogZedControl2.CreateGraphics().Dispose();
+            this.LogZedControl3.CreateGraphics().Dispose();
+            this.LogZedControl4.CreateGraphics().Dispose();
             this.LogZedControl1.Refresh();
             this.LogZedControl2.Refresh();
             this.LogZedControl3.Refresh();

@@ -1545,10 +1545,10 @@ namespace Pack
         {
             // Every chart is redrawn first, which removes the previous cursor line, and then
             // DrawLine draws for the chart under the mouse.
-            zedControl1.CreateGraphics(); zedControl2.CreateGraphics(); zedControl3.CreateGraphics(); zedControl4.CreateGraphics(); LogZedControl1.CreateGraphics();
-            LogZedControl2.CreateGraphics();
-            LogZedControl3.CreateGraphics();
-            LogZedControl4.CreateGraphics();
+            zedControl1.CreateGraphics().Dispose(); zedControl2.CreateGraphics().Dispose(); zedControl3.CreateGraphics().Dispose(); zedControl4.CreateGraphics().Dispose(); LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
             zedControl1.Refresh(); zedControl2.Refresh(); zedControl3.Refresh(); zedControl4.Refresh(); LogZedControl1.Refresh();
             LogZedControl2.Refresh();
             LogZedControl3.Refresh();

@@ -988,10 +988,10 @@ namespace Pack
         /// </summary>
         private void ZedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            zedControl1.CreateGraphics();
-            zedControl2.CreateGraphics();
-            zedControl3.CreateGraphics();
-            zedControl4.CreateGraphics();
+            zedControl1.CreateGraphics().Dispose();
+            zedControl2.CreateGraphics().Dispose();
+            zedControl3.CreateGraphics().Dispose();
+            zedControl4.CreateGraphics().Dispose();
             zedControl1.Refresh();
             zedControl2.Refresh();
             zedControl3.Refresh();
