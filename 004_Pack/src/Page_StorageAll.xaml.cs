@@ -742,10 +742,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        excelData.Columns.Add("A");
-                                        excelData.Columns.Add("B");
-                                        excelData.Columns.Add("C");
-                                        excelData.Columns.Add("N");
+                                        int groupNo = tempStoreData.IndexOf(v);
+                                        excelData.Columns.Add(groupNo + " A");
+                                        excelData.Columns.Add(groupNo + " B");
+                                        excelData.Columns.Add(groupNo + " C");
+                                        excelData.Columns.Add(groupNo + " N");
                                     }
                                 }
 
@@ -760,6 +761,7 @@ namespace Pack
                                         // Columns 0 and 1 hold date and time. Each group k then
                                         // takes four columns from k*4+2 to k*4+5 for A, B, C and
                                         // N. For example, group 1 fills columns 6, 7, 8 and 9.
+                                        if (i >= tempStoreData[k].Count) continue;
                                         row[k * 4 + 2] = tempStoreData[k][i].Value1;
                                         row[k * 4 + 0 + 3] = tempStoreData[k][i].Value2;
                                         row[k * 4 + 1 + 3] = tempStoreData[k][i].Value3;

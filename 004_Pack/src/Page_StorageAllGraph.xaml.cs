@@ -587,10 +587,11 @@ namespace Pack
                                             }
                                             else
                                             {
-                                                dticon.Columns.Add("A");
-                                                dticon.Columns.Add("B");
-                                                dticon.Columns.Add("C");
-                                                dticon.Columns.Add("N");
+                                                int groupNo = storageData.IndexOf(test);
+                                                dticon.Columns.Add(groupNo + " A");
+                                                dticon.Columns.Add(groupNo + " B");
+                                                dticon.Columns.Add(groupNo + " C");
+                                                dticon.Columns.Add(groupNo + " N");
                                             }
                                         }
 
@@ -601,6 +602,7 @@ namespace Pack
                                             dr1[1] = storageData[0][i].TimeStamp.ToString("HH:mm:ss");
                                             for (int j = 0; j < ColumnCount; j++)
                                             {
+                                                if (i >= storageData[j].Count) continue;
                                                 dr1[j * 4 + 2] = storageData[j][i].Value1;
                                                 dr1[j * 4 + 1 + 2] = storageData[j][i].Value2;
                                                 dr1[j * 4 + 2 + 2] = storageData[j][i].Value3;
@@ -966,10 +968,11 @@ namespace Pack
                                                 }
                                                 else
                                                 {
-                                                    dticon.Columns.Add("A");
-                                                    dticon.Columns.Add("B");
-                                                    dticon.Columns.Add("C");
-                                                    dticon.Columns.Add("N");
+                                                    int groupNo = storageData.IndexOf(test);
+                                                    dticon.Columns.Add(groupNo + " A");
+                                                    dticon.Columns.Add(groupNo + " B");
+                                                    dticon.Columns.Add(groupNo + " C");
+                                                    dticon.Columns.Add(groupNo + " N");
                                                 }
                                             }
 
@@ -991,8 +994,9 @@ namespace Pack
                                                     // and N, placed after the date and time cells.
                                                     // Column j = 1 lands in cells 6 to 9. Every column
                                                     // is indexed by the row numbers of storageData[0],
-                                                    // so each must hold at least Rowcount rows in the
-                                                    // same time order.
+                                                    // in the same time order; a shorter column leaves
+                                                    // its later cells empty.
+                                                    if (i >= storageData[j].Count) continue;
                                                     dr1[j * 4 + 2] = storageData[j][i].Value1;
                                                     dr1[j * 4 + 1 + 2] = storageData[j][i].Value2;
                                                     dr1[j * 4 + 2 + 2] = storageData[j][i].Value3;

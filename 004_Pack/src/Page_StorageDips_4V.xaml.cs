@@ -669,8 +669,8 @@ namespace Pack
                                 dt.Columns.Add(this.FindResource("lblExcelTime") as string);
 
                                 // Column names in a DataTable must be unique. Two recordings with
-                                // the same Name, or two empty recordings falling back to "A".."N",
-                                // make Columns.Add throw.
+                                // the same Name make Columns.Add throw. An empty recording's
+                                // columns carry its index, such as "2 A".
                                 foreach (List<HoleRow> holes in sqlProjects)
                                 {
                                     if(holes.Count > 0)
@@ -682,10 +682,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        dt.Columns.Add("A");
-                                        dt.Columns.Add("B");
-                                        dt.Columns.Add("C");
-                                        dt.Columns.Add("N");
+                                        int groupNo = sqlProjects.IndexOf(holes);
+                                        dt.Columns.Add(groupNo + " A");
+                                        dt.Columns.Add(groupNo + " B");
+                                        dt.Columns.Add(groupNo + " C");
+                                        dt.Columns.Add(groupNo + " N");
                                     }
                                 }
 

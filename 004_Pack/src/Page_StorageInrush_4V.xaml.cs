@@ -572,10 +572,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        table.Columns.Add("A");
-                                        table.Columns.Add("B");
-                                        table.Columns.Add("C");
-                                        table.Columns.Add("N");
+                                        int groupNo = item.IndexOf(listHole);
+                                        table.Columns.Add(groupNo + " A");
+                                        table.Columns.Add(groupNo + " B");
+                                        table.Columns.Add(groupNo + " C");
+                                        table.Columns.Add(groupNo + " N");
                                     } 
                                     
                                 }

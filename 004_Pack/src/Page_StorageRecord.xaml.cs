@@ -635,10 +635,11 @@ namespace Pack
                                 }
                                 else
                                 {
-                                    headerTable.Columns.Add("A");
-                                    headerTable.Columns.Add("B");
-                                    headerTable.Columns.Add("C");
-                                    headerTable.Columns.Add("N");
+                                    int groupNo = saveData.IndexOf(datalist);
+                                    headerTable.Columns.Add(groupNo + " A");
+                                    headerTable.Columns.Add(groupNo + " B");
+                                    headerTable.Columns.Add(groupNo + " C");
+                                    headerTable.Columns.Add(groupNo + " N");
                                 }
                             }
                             for (int index = 0; index < dataCount; index++)
@@ -652,6 +653,7 @@ namespace Pack
                                 {
                                     // Series r fills columns 4r+2 to 4r+5. Series 2, for example,
                                     // goes to columns 10, 11, 12 and 13.
+                                    if (index >= saveData[roundindex].Count) continue;
                                     headerRow[roundindex * 4 + 2] = saveData[roundindex][index].Value1;
                                     headerRow[roundindex * 4 + 1 + 2] = saveData[roundindex][index].Value2;
                                     headerRow[roundindex * 4 + 2 + 2] = saveData[roundindex][index].Value3;

@@ -654,10 +654,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        dataTable.Columns.Add("A");
-                                        dataTable.Columns.Add("B");
-                                        dataTable.Columns.Add("C");
-                                        dataTable.Columns.Add("N");
+                                        int groupNo = transientData1.IndexOf(rows);
+                                        dataTable.Columns.Add(groupNo + " A");
+                                        dataTable.Columns.Add(groupNo + " B");
+                                        dataTable.Columns.Add(groupNo + " C");
+                                        dataTable.Columns.Add(groupNo + " N");
                                     }
                                 }
                                 for (int i = 0; i < recordCount; i++)
