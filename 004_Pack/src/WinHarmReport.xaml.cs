@@ -6,7 +6,7 @@ using System.Windows.Input;
 namespace Pack
 {
     /// <summary>
-    /// Interaction logic for Win_谐波报告.xaml
+    /// Interaction logic for WinHarmReport.xaml
     /// </summary>
     public partial class WinHarmReport : Window
     {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 namespace Pack
 {
     /// <summary>
-    /// Win_连接.xaml 的交互逻辑
+    /// WinConnectInfo.xaml 的交互逻辑
     /// </summary>
     public partial class WinConnectInfo : Window
     {
