@@ -1896,48 +1896,48 @@ namespace Pack
                         minfoN.phase = PQ.Phase.N;
                         minfoN.valueType = type;
 
-                        // Number tells the report which subset a MeasurementInfo holds: 1 for
-                        // night, 2 for day, 3 for weekdays and 4 for weekends. The whole-range
+                        // Number tells the report which subset a MeasurementInfo holds: 2 for
+                        // night, 1 for day, 3 for weekdays and 4 for weekends. The whole-range
                         // objects leave Number unset.
-                        PQ.MeasurementInfo minfoDayA = new PQ.MeasurementInfo();
-                        minfoDayA.phase = PQ.Phase.A;
-                        minfoDayA.valueType = type;
-                        minfoDayA.Number = 2;
-
-                        PQ.MeasurementInfo minfoDayB = new PQ.MeasurementInfo();
-                        minfoDayB.phase = PQ.Phase.B;
-                        minfoDayB.valueType = type;
-                        minfoDayB.Number = 2;
-
-                        PQ.MeasurementInfo minfoDayC = new PQ.MeasurementInfo();
-                        minfoDayC.phase = PQ.Phase.C;
-                        minfoDayC.valueType = type;
-                        minfoDayC.Number = 2;
-
-                        PQ.MeasurementInfo minfoDayN = new PQ.MeasurementInfo();
-                        minfoDayN.phase = PQ.Phase.N;
-                        minfoDayN.valueType = type;
-                        minfoDayN.Number = 2;
-
                         PQ.MeasurementInfo minfoNightA = new PQ.MeasurementInfo();
                         minfoNightA.phase = PQ.Phase.A;
                         minfoNightA.valueType = type;
-                        minfoNightA.Number = 1;
+                        minfoNightA.Number = 2;
 
                         PQ.MeasurementInfo minfoNightB = new PQ.MeasurementInfo();
                         minfoNightB.phase = PQ.Phase.B;
                         minfoNightB.valueType = type;
-                        minfoNightB.Number = 1;
+                        minfoNightB.Number = 2;
 
                         PQ.MeasurementInfo minfoNightC = new PQ.MeasurementInfo();
                         minfoNightC.phase = PQ.Phase.C;
                         minfoNightC.valueType = type;
-                        minfoNightC.Number = 1;
+                        minfoNightC.Number = 2;
 
                         PQ.MeasurementInfo minfoNightN = new PQ.MeasurementInfo();
                         minfoNightN.phase = PQ.Phase.N;
                         minfoNightN.valueType = type;
-                        minfoNightN.Number = 1;
+                        minfoNightN.Number = 2;
+
+                        PQ.MeasurementInfo minfoDayA = new PQ.MeasurementInfo();
+                        minfoDayA.phase = PQ.Phase.A;
+                        minfoDayA.valueType = type;
+                        minfoDayA.Number = 1;
+
+                        PQ.MeasurementInfo minfoDayB = new PQ.MeasurementInfo();
+                        minfoDayB.phase = PQ.Phase.B;
+                        minfoDayB.valueType = type;
+                        minfoDayB.Number = 1;
+
+                        PQ.MeasurementInfo minfoDayC = new PQ.MeasurementInfo();
+                        minfoDayC.phase = PQ.Phase.C;
+                        minfoDayC.valueType = type;
+                        minfoDayC.Number = 1;
+
+                        PQ.MeasurementInfo minfoDayN = new PQ.MeasurementInfo();
+                        minfoDayN.phase = PQ.Phase.N;
+                        minfoDayN.valueType = type;
+                        minfoDayN.Number = 1;
 
                         PQ.MeasurementInfo minfoWeekdayA = new PQ.MeasurementInfo();
                         minfoWeekdayA.phase = PQ.Phase.A;
@@ -2041,18 +2041,6 @@ namespace Pack
                                 {
                                     if ((ts >= report.NightStart) && (ts <= report.NightStop))
                                     {
-                                        minfoDayA.values.Add(item[i].Value1d);
-                                        minfoDayB.values.Add(item[i].Value2d);
-                                        minfoDayC.values.Add(item[i].Value3d);
-                                        minfoDayN.values.Add(item[i].Value4d);
-
-                                        minfoDayA.times.Add(item[i].TimeStamp);
-                                        minfoDayB.times.Add(item[i].TimeStamp);
-                                        minfoDayC.times.Add(item[i].TimeStamp);
-                                        minfoDayN.times.Add(item[i].TimeStamp);
-                                    }
-                                    else
-                                    {
                                         minfoNightA.values.Add(item[i].Value1d);
                                         minfoNightB.values.Add(item[i].Value2d);
                                         minfoNightC.values.Add(item[i].Value3d);
@@ -2062,24 +2050,24 @@ namespace Pack
                                         minfoNightB.times.Add(item[i].TimeStamp);
                                         minfoNightC.times.Add(item[i].TimeStamp);
                                         minfoNightN.times.Add(item[i].TimeStamp);
+                                    }
+                                    else
+                                    {
+                                        minfoDayA.values.Add(item[i].Value1d);
+                                        minfoDayB.values.Add(item[i].Value2d);
+                                        minfoDayC.values.Add(item[i].Value3d);
+                                        minfoDayN.values.Add(item[i].Value4d);
+
+                                        minfoDayA.times.Add(item[i].TimeStamp);
+                                        minfoDayB.times.Add(item[i].TimeStamp);
+                                        minfoDayC.times.Add(item[i].TimeStamp);
+                                        minfoDayN.times.Add(item[i].TimeStamp);
                                     }
                                 }
                                 else
                                 {
                                     if ((ts >= report.NightStop) && (ts <= report.NightStart))
                                     {
-                                        minfoNightA.values.Add(item[i].Value1d);
-                                        minfoNightB.values.Add(item[i].Value2d);
-                                        minfoNightC.values.Add(item[i].Value3d);
-                                        minfoNightN.values.Add(item[i].Value4d);
-
-                                        minfoNightA.times.Add(item[i].TimeStamp);
-                                        minfoNightB.times.Add(item[i].TimeStamp);
-                                        minfoNightC.times.Add(item[i].TimeStamp);
-                                        minfoNightN.times.Add(item[i].TimeStamp);
-                                    }
-                                    else
-                                    {
                                         minfoDayA.values.Add(item[i].Value1d);
                                         minfoDayB.values.Add(item[i].Value2d);
                                         minfoDayC.values.Add(item[i].Value3d);
@@ -2089,6 +2077,18 @@ namespace Pack
                                         minfoDayB.times.Add(item[i].TimeStamp);
                                         minfoDayC.times.Add(item[i].TimeStamp);
                                         minfoDayN.times.Add(item[i].TimeStamp);
+                                    }
+                                    else
+                                    {
+                                        minfoNightA.values.Add(item[i].Value1d);
+                                        minfoNightB.values.Add(item[i].Value2d);
+                                        minfoNightC.values.Add(item[i].Value3d);
+                                        minfoNightN.values.Add(item[i].Value4d);
+
+                                        minfoNightA.times.Add(item[i].TimeStamp);
+                                        minfoNightB.times.Add(item[i].TimeStamp);
+                                        minfoNightC.times.Add(item[i].TimeStamp);
+                                        minfoNightN.times.Add(item[i].TimeStamp);
                                     }
                                 }
 
@@ -2101,14 +2101,14 @@ namespace Pack
                         report.measurementInfos.Add(minfoN);
                         report.measurementInfos.Add(minfototal);
 
-                        report.measurementInfos.Add(minfoDayA);
-                        report.measurementInfos.Add(minfoDayB);
-                        report.measurementInfos.Add(minfoDayC);
-                        report.measurementInfos.Add(minfoDayN);
                         report.measurementInfos.Add(minfoNightA);
                         report.measurementInfos.Add(minfoNightB);
                         report.measurementInfos.Add(minfoNightC);
                         report.measurementInfos.Add(minfoNightN);
+                        report.measurementInfos.Add(minfoDayA);
+                        report.measurementInfos.Add(minfoDayB);
+                        report.measurementInfos.Add(minfoDayC);
+                        report.measurementInfos.Add(minfoDayN);
                         report.measurementInfos.Add(minfoWeekdayA);
                         report.measurementInfos.Add(minfoWeekdayB);
                         report.measurementInfos.Add(minfoWeekdayC);
