@@ -589,8 +589,8 @@ namespace Pack
                             // PDF code maps these to voltage and current harmonics.
                             switch (selectPro.Type)
                             {
-                                case 104:
-                                case 105:
+                                case (int)TableType.Record:
+                                case (int)TableType.Oscill:
                                     btnPDF.Visibility = Visibility.Visible;
                                     break;
                                 default:
@@ -838,7 +838,7 @@ namespace Pack
                                 //装配数据
                                 switch (CurrentProject.Type)
                                 {
-                                    case 104:
+                                    case (int)TableType.Record:
                                         valueType = GBLibrary.ValueType.Voltage;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {
@@ -898,7 +898,7 @@ namespace Pack
                                             }
                                         }
                                         break;
-                                    case 105:
+                                    case (int)TableType.Oscill:
                                         valueType = GBLibrary.ValueType.Current;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {

@@ -502,8 +502,8 @@ namespace Pack
                         // (current harmonics), matching the switch in the btnPDF case.
                         switch (project.Type)
                         {
-                            case 104:
-                            case 105:
+                            case (int)TableType.Record:
+                            case (int)TableType.Oscill:
                                 btnPDF.Visibility = Visibility.Visible;
                                 break;
                             default:
@@ -731,7 +731,7 @@ namespace Pack
                                 // visible only after opening a project of type 104 or 105.
                                 switch (CurrentProject.Type)
                                 {
-                                    case 104:
+                                    case (int)TableType.Record:
                                         valueType = GBLibrary.ValueType.Voltage;
                                         for (int roundindex = 0; roundindex < storageData.Count; roundindex++)
                                         {
@@ -795,7 +795,7 @@ namespace Pack
                                             }
                                         }
                                         break;
-                                    case 105:
+                                    case (int)TableType.Oscill:
                                         valueType = GBLibrary.ValueType.Current;
                                         for (int roundindex = 0; roundindex < storageData.Count; roundindex++)
                                         {
