@@ -123,8 +123,8 @@ namespace _7760Library
             string LineName = Tools.NewFucName(bytes[6]);
             m.LineName = LineName;
             m.LineNum = lineNum;
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             list.Add(m);
             // One 5-byte frequency row, then 17-byte records of a name byte and four 4-byte values
             // until the trailing 0xFF. Bytes 3..5 are never read by this decoder.
@@ -160,8 +160,8 @@ namespace _7760Library
             string LineName = Tools.NewFucName(bytes[6]);
             m.LineName = LineName;
             m.LineNum = lineNum;
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             list.Add(m);
             for (int i = 11; i < bytes.Length - 1; i += 17)
             {
@@ -321,8 +321,8 @@ namespace _7760Library
             string LineName = Tools.NewFucName(bytes[6]);
             m.LineName = LineName;
             m.LineNum = lineNum;
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             Console.WriteLine("解析到的HZ为:{0}", m.HZValue);
             list.Add(m);
 
@@ -412,8 +412,8 @@ namespace _7760Library
             string LineName = Tools.NewFucName(bytes[6]);
             m.LineName = LineName;
             m.LineNum = lineNum;
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             list.Add(m);
             for (int i = 11; i < bytes.Length - 1; i += 17)
             {
@@ -447,8 +447,8 @@ namespace _7760Library
             string LineName = Tools.NewFucName(bytes[6]);
             m.LineName = LineName;
             m.LineNum = lineNum;
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             list.Add(m);
 
             //谐波统计值 用一个中断 转发相应数据
@@ -529,39 +529,39 @@ namespace _7760Library
             // reuse its number.
             lineNum++;
 
-            byte[] bbb = { bytes[7], bytes[8], bytes[9], bytes[10] };
-            m.HZValue = returnDataBy4bytes(bbb); ;
+            byte[] hzByte = { bytes[7], bytes[8], bytes[9], bytes[10] };
+            m.HZValue = returnDataBy4bytes(hzByte); ;
             list.Add(m);
 
             //这个数据有点太多了 涉及到3个数据类型 闪烁 谐波 波动 
             //基频数据
             int PinCi = 25;
-            int xxx = 0;
-            bool isVVV = true;
+            int phase = 0;
+            bool isVoltage = true;
             //判断口令描述是多少
             if (bytes[3] == 0x00)
             {
                 PinCi = 25;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x01)
             {
                 PinCi = 30;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x02)
             {
                 PinCi = 25;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x03)
             {
                 PinCi = 30;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             // This starts a new if chain rather than continuing the one above, so codes 0x00..0x03
             // pass through both chains; each reaches the final assignments only through the first
@@ -569,59 +569,59 @@ namespace _7760Library
             if (bytes[3] == 0x10)
             {
                 PinCi = 25;
-                isVVV = false;
-                xxx = 0;
+                isVoltage = false;
+                phase = 0;
             }
             else if (bytes[3] == 0x11)
             {
                 PinCi = 30;
-                isVVV = false;
-                xxx = 0;
+                isVoltage = false;
+                phase = 0;
             }
             else if (bytes[3] == 0x20)
             {
                 PinCi = 75;
-                xxx = 1;
+                phase = 1;
             }
             else if (bytes[3] == 0x21)
             {
                 PinCi = 90;
-                xxx = 1;
+                phase = 1;
             }
             else if (bytes[3] == 0x30)
             {
                 PinCi = 75;
-                xxx = 2;
+                phase = 2;
             }
             else if (bytes[3] == 0x31)
             {
                 PinCi = 90;
-                xxx = 2;
+                phase = 2;
             }
             else if (bytes[3] == 0x40)
             {
                 PinCi = 75;
-                xxx = 3;
+                phase = 3;
             }
             else if (bytes[3] == 0x41)
             {
                 PinCi = 90;
-                xxx = 3;
+                phase = 3;
             }
             else if (bytes[3] == 0x50)
             {
                 PinCi = 50;
-                xxx = 4;
+                phase = 4;
             }
             else if (bytes[3] == 0x51)
             {
                 PinCi = 60;
-                xxx = 4;
+                phase = 4;
             }
 
             //基频数据3个字节表示0.001
 
-            if (xxx == 0)
+            if (phase == 0)
             {
                 //每3个字节做以为
                 for (int j = 0; j < PinCi; j++)
@@ -642,12 +642,12 @@ namespace _7760Library
                     }
                     modelt.LineNum = lineNum;
 
-                    byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                    byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                     // Worked example: bytes 00 27 10 give 10000, which shows as 100.00 when
                     // divided by 100 and as 1000.0 when divided by 10.
                     int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
 
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (A / 100.0f);//换算
                         modelt.LAValue = DD.ToString("F2");
@@ -660,9 +660,9 @@ namespace _7760Library
 
                     // Each phase is a contiguous block of PinCi three-byte values, so phase B
                     // starts PinCi*3 bytes after A; with PinCi = 25 that is 75 bytes per phase.
-                    byte[] bb = { (byte)bytes[norNum + 1 + PinCi * 3], (byte)bytes[norNum + 2 + PinCi * 3], (byte)bytes[norNum + 3 + PinCi * 3] };
+                    byte[] bb = { bytes[norNum + 1 + PinCi * 3], bytes[norNum + 2 + PinCi * 3], bytes[norNum + 3 + PinCi * 3] };
                     int B = ((bb[0] & 0xff) << 16) | ((bb[1] & 0xff) << 8) | ((bb[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (B / 100.0f);//换算
                         modelt.LBValue = DD.ToString("F2");
@@ -672,9 +672,9 @@ namespace _7760Library
                         float DD = (B / 10.0f);//换算
                         modelt.LBValue = DD.ToString("F1");
                     }
-                    byte[] cc = { (byte)bytes[norNum + 1 + PinCi * 3 * 2], (byte)bytes[norNum + 2 + PinCi * 3 * 2], (byte)bytes[norNum + 3 + PinCi * 3 * 2] };
+                    byte[] cc = { bytes[norNum + 1 + PinCi * 3 * 2], bytes[norNum + 2 + PinCi * 3 * 2], bytes[norNum + 3 + PinCi * 3 * 2] };
                     int C = ((cc[0] & 0xff) << 16) | ((cc[1] & 0xff) << 8) | ((cc[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (C / 100.0f);//换算
                         modelt.LCValue = DD.ToString("F2");
@@ -686,9 +686,9 @@ namespace _7760Library
 
                     }
 
-                    byte[] dd = { (byte)bytes[norNum + 1 + PinCi * 3 * 3], (byte)bytes[norNum + 2 + PinCi * 3 * 3], (byte)bytes[norNum + 3 + PinCi * 3 * 3] };
+                    byte[] dd = { bytes[norNum + 1 + PinCi * 3 * 3], bytes[norNum + 2 + PinCi * 3 * 3], bytes[norNum + 3 + PinCi * 3 * 3] };
                     int D = ((dd[0] & 0xff) << 16) | ((dd[1] & 0xff) << 8) | ((dd[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (D / 100.0f);//换算
                         modelt.LNValue = DD.ToString("F2");
@@ -705,43 +705,43 @@ namespace _7760Library
             }
             else
             {
-                // In the xxx 1..4 modes PinCi counts three groups of records, so num = PinCi / 3
+                // In the phase 1..4 modes PinCi counts three groups of records, so num = PinCi / 3
                 // records per group; for example 75 gives 25.
                 int num = PinCi / 3;
                 for (int j = 0; j < num; j++)
                 {
                     // These records are 4 bytes, one name byte then a 24-bit value; only the phase
-                    // chosen by xxx is filled and the other three phase values are left unset.
+                    // chosen by phase is filled and the other three phase values are left unset.
                     int norNum = j * 4 + 6 + 5;
                     DataModel modelt = new DataModel();
                     string LineName1 = Tools.NewFucName(bytes[norNum]);
                     modelt.LineName = LineName1;
                     modelt.LineNum = lineNum;
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LAValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LBValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LCValue = (DD).ToString("F2");
 
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LNValue = (DD).ToString("F2");
@@ -759,30 +759,30 @@ namespace _7760Library
                     modelt.LineName = LineName1;
                     modelt.LineNum = lineNum;
 
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LAValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LBValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LCValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LNValue = (DD).ToString("F1");
@@ -798,30 +798,30 @@ namespace _7760Library
                     DataModel modelt = new DataModel();
                     modelt.LineName = "URMS1/2";
                     modelt.LineNum = lineNum;
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LAValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LBValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LCValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                        byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LNValue = (DD).ToString("F2");
@@ -838,91 +838,91 @@ namespace _7760Library
             List<DataModel> list = new List<DataModel>();
             //这里需要进行口令判断
             int PinCi = 25;
-            int xxx = 0;
-            bool isVVV = true;
+            int phase = 0;
+            bool isVoltage = true;
             //判断口令描述是多少
             if (bytes[3] == 0x00)
             {
                 PinCi = 25;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x01)
             {
                 PinCi = 30;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x02)
             {
                 PinCi = 25;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             else if (bytes[3] == 0x03)
             {
                 PinCi = 30;
-                isVVV = true;
-                xxx = 0;
+                isVoltage = true;
+                phase = 0;
             }
             // As in the E7 decoder, this starts a separate if chain and does not continue the one
             // above.
             if (bytes[3] == 0x10)
             {
                 PinCi = 25;
-                isVVV = false;
-                xxx = 0;
+                isVoltage = false;
+                phase = 0;
             }
             else if (bytes[3] == 0x11)
             {
                 PinCi = 30;
-                isVVV = false;
-                xxx = 0;
+                isVoltage = false;
+                phase = 0;
             }
             else if (bytes[3] == 0x20)
             {
                 PinCi = 75;
-                xxx = 1;
+                phase = 1;
             }
             else if (bytes[3] == 0x21)
             {
                 PinCi = 90;
-                xxx = 1;
+                phase = 1;
             }
             else if (bytes[3] == 0x30)
             {
                 PinCi = 75;
-                xxx = 2;
+                phase = 2;
             }
             else if (bytes[3] == 0x31)
             {
                 PinCi = 90;
-                xxx = 2;
+                phase = 2;
             }
             else if (bytes[3] == 0x40)
             {
                 PinCi = 75;
-                xxx = 3;
+                phase = 3;
             }
             else if (bytes[3] == 0x41)
             {
                 PinCi = 90;
-                xxx = 3;
+                phase = 3;
             }
             else if (bytes[3] == 0x50)
             {
                 PinCi = 50;
-                xxx = 4;
+                phase = 4;
             }
             else if (bytes[3] == 0x51)
             {
                 PinCi = 60;
-                xxx = 4;
+                phase = 4;
             }
 
             //基频数据3个字节表示0.001
 
-            if (xxx == 0)
+            if (phase == 0)
             {
                 //每3个字节做以为
                 for (int j = 0; j < PinCi; j++)
@@ -944,10 +944,10 @@ namespace _7760Library
                     {
                         modelt.LineName = "VRMS1/2";
                     }
-                    byte[] aa = { (byte)bytes[norNum + 1], (byte)bytes[norNum + 2], (byte)bytes[norNum + 3] };
+                    byte[] aa = { bytes[norNum + 1], bytes[norNum + 2], bytes[norNum + 3] };
                     int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
 
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (A / 100.0f);//换算
                         modelt.LAValue = DD.ToString("F2");
@@ -958,9 +958,9 @@ namespace _7760Library
                         modelt.LAValue = (DD).ToString("F1");
                     }
 
-                    byte[] bb = { (byte)bytes[norNum + 1 + PinCi * 3], (byte)bytes[norNum + 2 + PinCi * 3], (byte)bytes[norNum + 3 + PinCi * 3] };
+                    byte[] bb = { bytes[norNum + 1 + PinCi * 3], bytes[norNum + 2 + PinCi * 3], bytes[norNum + 3 + PinCi * 3] };
                     int B = ((bb[0] & 0xff) << 16) | ((bb[1] & 0xff) << 8) | ((bb[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (B / 100.0f);//换算
                         modelt.LBValue = DD.ToString("F2");
@@ -970,9 +970,9 @@ namespace _7760Library
                         float DD = (B / 10.0f);//换算
                         modelt.LBValue = DD.ToString("F1");
                     }
-                    byte[] cc = { (byte)bytes[norNum + 1 + PinCi * 3 * 2], (byte)bytes[norNum + 2 + PinCi * 3 * 2], (byte)bytes[norNum + 3 + PinCi * 3 * 2] };
+                    byte[] cc = { bytes[norNum + 1 + PinCi * 3 * 2], bytes[norNum + 2 + PinCi * 3 * 2], bytes[norNum + 3 + PinCi * 3 * 2] };
                     int C = ((cc[0] & 0xff) << 16) | ((cc[1] & 0xff) << 8) | ((cc[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (C / 100.0f);//换算
                         modelt.LCValue = DD.ToString("F2");
@@ -984,9 +984,9 @@ namespace _7760Library
 
                     }
 
-                    byte[] dd = { (byte)bytes[norNum + 1 + PinCi * 3 * 3], (byte)bytes[norNum + 2 + PinCi * 3 * 3], (byte)bytes[norNum + 3 + PinCi * 3 * 3] };
+                    byte[] dd = { bytes[norNum + 1 + PinCi * 3 * 3], bytes[norNum + 2 + PinCi * 3 * 3], bytes[norNum + 3 + PinCi * 3 * 3] };
                     int D = ((dd[0] & 0xff) << 16) | ((dd[1] & 0xff) << 8) | ((dd[2] & 0xff));
-                    if (isVVV)
+                    if (isVoltage)
                     {
                         float DD = (D / 100.0f);//换算
                         modelt.LNValue = DD.ToString("F2");
@@ -1003,9 +1003,9 @@ namespace _7760Library
             }
             else
             {
-                // A phase view carries three groups (VRMS, ARMS, URMS), the neutral view (xxx 4)
+                // A phase view carries three groups (VRMS, ARMS, URMS), the neutral view (phase 4)
                 // only the first two.
-                int num = PinCi / (xxx == 4 ? 2 : 3);
+                int num = PinCi / (phase == 4 ? 2 : 3);
                 for (int j = 0; j < num; j++)
                 {
                     // The 4-byte records start at byte 6, the first byte after the header, and the
@@ -1018,31 +1018,31 @@ namespace _7760Library
 
 
 
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LAValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LBValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LCValue = (DD).ToString("F2");
 
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;
                         modelt.LNValue = (DD).ToString("F2");
@@ -1059,30 +1059,30 @@ namespace _7760Library
                     modelt.LineName = LineName1;
                     modelt.LineNum = lineNum;
 
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LAValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LBValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LCValue = (DD).ToString("F1");
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 10.0f;//换算
                         modelt.LNValue = (DD).ToString("F1");
@@ -1097,30 +1097,30 @@ namespace _7760Library
                     DataModel modelt = new DataModel();
                     modelt.LineName = "URMS1/2";
                     modelt.LineNum = lineNum;
-                    if (xxx == 1)
+                    if (phase == 1)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LAValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 2)
+                    else if (phase == 2)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LBValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 3)
+                    else if (phase == 3)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LCValue = (DD).ToString("F2");
                     }
-                    else if (xxx == 4)
+                    else if (phase == 4)
                     {
-                        byte[] aa = { (byte)bytes[norNum + 6 + 1], (byte)bytes[norNum + 2 + 6], (byte)bytes[norNum + 3 + 6] };
+                        byte[] aa = { bytes[norNum + 6 + 1], bytes[norNum + 2 + 6], bytes[norNum + 3 + 6] };
                         int A = ((aa[0] & 0xff) << 16) | ((aa[1] & 0xff) << 8) | ((aa[2] & 0xff));
                         float DD = A / 100.0f;//换算
                         modelt.LNValue = (DD).ToString("F2");
@@ -1553,18 +1553,18 @@ namespace _7760Library
                     }
                   
                     break;
-                // Any other decimal byte leaves the divisor at 1, and fun2 then returns an empty
-                // string because it has no matching case.
+                // Any other decimal byte leaves the divisor at 1, and formatByScale then returns an
+                // empty string because it has no matching case.
                 default:
                     break;
             }
             #endregion
             // Worked example: bytes 00 30 39 82 give 12345 / -100 = -123.45, printed as "-123.45".
-            double BBB = anums / A;
+            double value = anums / A;
             // The same decimal byte drives both the divisor and the format, so a code added to one
             // switch must be added to the other.
-            var aaa = fun2(dnums, BBB);
-            return aaa;
+            var result = formatByScale(dnums, value);
+            return result;
 
         }
 
@@ -1572,54 +1572,54 @@ namespace _7760Library
         /// 两个数据转换
         /// </summary>
         /// <param name="nums"></param>
-        /// <param name="bbb"></param>
+        /// <param name="value"></param>
         /// <returns></returns>
-        string fun2(int nums, double bbb)
+        string formatByScale(int nums, double value)
         {
 
-            String aaa = "";
+            String result = "";
             // 0x12 and 0x22 divide by 100 yet print three decimals, so their third decimal is
             // always 0; for example 12345 prints as "123.450".
             switch (nums)
             {
                 case 0x00:
 
-                    aaa = bbb.ToString("F0");
+                    result = value.ToString("F0");
                     break;
                 case 0x01:
 
-                    aaa = bbb.ToString("F1");
+                    result = value.ToString("F1");
                     break;
                 case 0x02:
 
-                    aaa = bbb.ToString("F2");
+                    result = value.ToString("F2");
                     break;
                 case 0x03:
 
-                    aaa = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 0x12:
 
-                    aaa = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 0x22:
 
-                    aaa = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 0x81:
 
-                    aaa = bbb.ToString("F1");
+                    result = value.ToString("F1");
                     break;
                 case 0x82:
 
-                    aaa = bbb.ToString("F2");
+                    result = value.ToString("F2");
                     break;
                 // An unknown decimal byte returns an empty string rather than the number.
                 default:
                     break;
             }
 
-            return aaa;
+            return result;
 
         }
 

@@ -102,9 +102,9 @@ namespace _7760Library
             }
 
             // Scale codes outside the switch keep divisor 1 and then get an empty string from
-            // fun2.
-            double bbb = (double)num * Multiple / num3;
-            string result = fun2(num2, bbb);
+            // formatByScale.
+            double value = (double)num * Multiple / num3;
+            string result = formatByScale(num2, value);
             return result;
         }
 
@@ -112,37 +112,37 @@ namespace _7760Library
         /// Decimal count per scale code. Codes 18 and 34 divide by 100 but print three decimals.
         /// Unknown codes return "".
         /// </summary>
-        public static string fun2(int nums, double bbb)
+        public static string formatByScale(int nums, double value)
         {
             string result = "";
             switch (nums)
             {
                 case 0:
-                    result = bbb.ToString("F0");
+                    result = value.ToString("F0");
                     break;
                 case 1:
-                    result = bbb.ToString("F1");
+                    result = value.ToString("F1");
                     break;
                 case 2:
-                    result = bbb.ToString("F2");
+                    result = value.ToString("F2");
                     break;
                 case 3:
-                    result = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 18:
-                    result = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 34:
-                    result = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
                 case 129:
-                    result = bbb.ToString("F1");
+                    result = value.ToString("F1");
                     break;
                 case 130:
-                    result = bbb.ToString("F2");
+                    result = value.ToString("F2");
                     break;
                 case 131:
-                    result = bbb.ToString("F3");
+                    result = value.ToString("F3");
                     break;
             }
 

@@ -18,24 +18,24 @@ namespace _7760Library
             {
                 // Big-endian unsigned 24-bit value from 0 to 16777215. For example, 00 04 D2 gives
                 // 1234, which shows as "12.34" with code 2.
-                int aaa = ((arr[0] & 0xff) << 16) + ((arr[1] & 0xff) << 8) + (arr[2] & 0xff);
+                int magnitude = ((arr[0] & 0xff) << 16) + ((arr[1] & 0xff) << 8) + (arr[2] & 0xff);
                 double v1 = (double)1;
                 // An unlisted code keeps the divisor at 1. Codes 0x81 and 0x82 divide by a
                 // negative scale, so nonzero readings show as negative; zero returns fixed text to
                 // keep the minus sign.
                 switch (xiaoshudian)
                 {
-                    case 0x00: if (aaa == 0) return "0"; break;
-                    case 0x01: v1 = 10; if (aaa == 0) return "0.0"; break;
-                    case 0x02: v1 = 100; if (aaa == 0) return "0.00"; break;
-                    case 0x03: v1 = 1000; if (aaa == 0) return "0.000"; break;
-                    case 0x012: v1 = 100; if (aaa == 0) return "0.00"; break;
-                    case 0x022: v1 = 100; if (aaa == 0) return "0.00"; break;
-                    case 0x081: v1 = -10; if (aaa == 0) return "-0.0"; break;
-                    case 0x082: v1 = -100; if (aaa == 0) return "-0.00"; break;
+                    case 0x00: if (magnitude == 0) return "0"; break;
+                    case 0x01: v1 = 10; if (magnitude == 0) return "0.0"; break;
+                    case 0x02: v1 = 100; if (magnitude == 0) return "0.00"; break;
+                    case 0x03: v1 = 1000; if (magnitude == 0) return "0.000"; break;
+                    case 0x012: v1 = 100; if (magnitude == 0) return "0.00"; break;
+                    case 0x022: v1 = 100; if (magnitude == 0) return "0.00"; break;
+                    case 0x081: v1 = -10; if (magnitude == 0) return "-0.0"; break;
+                    case 0x082: v1 = -100; if (magnitude == 0) return "-0.00"; break;
                 }
-                double v2 = aaa / v1;
-                string v3 = fun2(xiaoshudian, v2);
+                double v2 = magnitude / v1;
+                string v3 = formatByScale(xiaoshudian, v2);
                 return v3;
             }
         }
@@ -43,34 +43,34 @@ namespace _7760Library
         /// Any code not listed returns an empty string. ToString follows the current culture's
         /// decimal separator.
         /// </summary>
-        public string fun2(int nums, double bbb)
+        public string formatByScale(int nums, double value)
         {
             string resultStr = "";
             switch (nums)
             {
                 case 0:
-                    resultStr = bbb.ToString("F0");
+                    resultStr = value.ToString("F0");
                     break;
                 case 1:
-                    resultStr = bbb.ToString("F1");
+                    resultStr = value.ToString("F1");
                     break;
                 case 2:
-                    resultStr = bbb.ToString("F2");
+                    resultStr = value.ToString("F2");
                     break;
                 case 3:
-                    resultStr = bbb.ToString("F3");
+                    resultStr = value.ToString("F3");
                     break;
                 case 0x012:
-                    resultStr = bbb.ToString("F3");
+                    resultStr = value.ToString("F3");
                     break;
                 case 0x022:
-                    resultStr = bbb.ToString("F3");
+                    resultStr = value.ToString("F3");
                     break;
                 case 0x081:
-                    resultStr = bbb.ToString("F1");
+                    resultStr = value.ToString("F1");
                     break;
                 case 0x082:
-                    resultStr = bbb.ToString("F2");
+                    resultStr = value.ToString("F2");
                     break;
             }
             return resultStr;
