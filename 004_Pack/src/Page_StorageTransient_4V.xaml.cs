@@ -172,9 +172,9 @@ namespace Pack
             // With no stored data, the X range defaults to now through now + storageCount + 1
             // seconds, i.e. a 61-second span. XDate is a struct, so AddSeconds changes only this
             // local copy.
-            XDate maxTime = new XDate(DateTime.Now);
             XDate minTime = new XDate(DateTime.Now);
-            minTime.AddSeconds(storageCount + 1);
+            XDate maxTime = new XDate(DateTime.Now);
+            maxTime.AddSeconds(storageCount + 1);
             if (pData1.Count != 0)
             {
                 // While the window is filling, the axis starts one second before the first point
@@ -183,28 +183,28 @@ namespace Pack
                 // first to last point.
                 if (storageData.Count < storageCount)
                 {
-                    maxTime = new XDate(pData1[0].X);
                     minTime = new XDate(pData1[0].X);
-                    minTime.AddSeconds(storageCount);
-                    maxTime.AddSeconds(-1);
+                    maxTime = new XDate(pData1[0].X);
+                    maxTime.AddSeconds(storageCount);
+                    minTime.AddSeconds(-1);
                 }
                 else
                 {
-                    maxTime = new XDate(pData1[0].X);
-                    minTime = new XDate(pData1[pData1.Count - 1].X);
+                    minTime = new XDate(pData1[0].X);
+                    maxTime = new XDate(pData1[pData1.Count - 1].X);
                 }
             }
-            LogZedControl1.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl1.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl2.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl2.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl3.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl3.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl4.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl4.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Max = maxTime;
 
             LogZedControl1.AxisChange();
             LogZedControl1.Refresh();
@@ -257,29 +257,27 @@ namespace Pack
                 LogZedControl4.GraphPane.YAxis.Scale.Max = Common.GetYScalMax(pData4);
                 LogZedControl4.GraphPane.YAxis.Scale.Min = Common.GetYScalMin(pData4);
             }
-            XDate maxTime = new XDate(DateTime.Now);
             XDate minTime = new XDate(DateTime.Now);
-            minTime.AddSeconds(storageCount + 1);
+            XDate maxTime = new XDate(DateTime.Now);
+            maxTime.AddSeconds(storageCount + 1);
             // The X range runs from the first to the last point of L1, which assumes the rows are
             // in time order and that all four charts share the same timestamps.
             if (pData1.Count != 0)
             {
-                maxTime = new XDate(pData1[0].X);
-                minTime = new XDate(pData1[pData1.Count - 1].X);
+                minTime = new XDate(pData1[0].X);
+                maxTime = new XDate(pData1[pData1.Count - 1].X);
             }
-            // maxTime holds the left (minimum) bound and minTime the right one. The names are
-            // reversed relative to how they are used.
-            LogZedControl1.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl1.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl2.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl2.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl3.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl3.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl4.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl4.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Max = maxTime;
 
             // The fields were replaced above, so each curve must be pointed at its new list or it
             // keeps plotting the old one. This assumes the curve added in ALLZedControlClear is
