@@ -589,8 +589,8 @@ namespace Pack
                             // PDF code maps these to voltage and current harmonics.
                             switch (selectPro.Type)
                             {
-                                case 104:
-                                case 105:
+                                case (int)TableType.Record:
+                                case (int)TableType.Oscill:
                                     btnPDF.Visibility = Visibility.Visible;
                                     break;
                                 default:
@@ -742,10 +742,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        excelData.Columns.Add("A");
-                                        excelData.Columns.Add("B");
-                                        excelData.Columns.Add("C");
-                                        excelData.Columns.Add("N");
+                                        int groupNo = tempStoreData.IndexOf(v);
+                                        excelData.Columns.Add(groupNo + " A");
+                                        excelData.Columns.Add(groupNo + " B");
+                                        excelData.Columns.Add(groupNo + " C");
+                                        excelData.Columns.Add(groupNo + " N");
                                     }
                                 }
 
@@ -760,6 +761,7 @@ namespace Pack
                                         // Columns 0 and 1 hold date and time. Each group k then
                                         // takes four columns from k*4+2 to k*4+5 for A, B, C and
                                         // N. For example, group 1 fills columns 6, 7, 8 and 9.
+                                        if (i >= tempStoreData[k].Count) continue;
                                         row[k * 4 + 2] = tempStoreData[k][i].Value1;
                                         row[k * 4 + 0 + 3] = tempStoreData[k][i].Value2;
                                         row[k * 4 + 1 + 3] = tempStoreData[k][i].Value3;
@@ -836,7 +838,7 @@ namespace Pack
                                 //装配数据
                                 switch (CurrentProject.Type)
                                 {
-                                    case 104:
+                                    case (int)TableType.Record:
                                         valueType = GBLibrary.ValueType.Voltage;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {
@@ -896,7 +898,7 @@ namespace Pack
                                             }
                                         }
                                         break;
-                                    case 105:
+                                    case (int)TableType.Oscill:
                                         valueType = GBLibrary.ValueType.Current;
                                         for (int i = 0; i < storageData.Count; i++)
                                         {
@@ -1131,7 +1133,7 @@ namespace Pack
         {
             zedGraphAll.RestoreScale(zedGraphAll.GraphPane);
             // Restoring the scale also resets the X axis label format to date and time.
-            zedGraphAll.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd hh:mm:ss";
+            zedGraphAll.GraphPane.XAxis.Scale.Format = "yyyy/MM/dd HH:mm:ss";
             zedGraphAll.Refresh();
         }
 

@@ -142,6 +142,10 @@ namespace Pack
                     HoleRow tempHole = holes[i];
 
                     XDate xd = new XDate(tempHole.TimeStamp);
+                    pData1.Add(new PointPair(xd, double.Parse(tempHole.Value1)));
+                    pData2.Add(new PointPair(xd, double.Parse(tempHole.Value2)));
+                    pData3.Add(new PointPair(xd, double.Parse(tempHole.Value3)));
+                    pData4.Add(new PointPair(xd, double.Parse(tempHole.Value4)));
 
                     i++;
                 }
@@ -226,7 +230,7 @@ namespace Pack
             XDate aXDate, bXDate;
             // double.Parse uses the current culture and throws FormatException on a value string
             // it cannot read.
-            for (int i = 0; i < recordData[0].Count; i++)
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow tempHole = recordData[index][i];
 
@@ -517,11 +521,11 @@ namespace Pack
                             StorageProjectClass projectOpen = tempProjectsOpen.ElementAt(0);
                             // storageData must be replaced before SelectedIndex is set below.
                             // Setting the index raises SelectionChanged, which reads storageData.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Dips, projectOpen);
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Dips, projectOpen).Where(r => r.Count != 0).ToList();
 
-                            // Empty recordings get no list row, so a listView1 index matches a
-                            // storageData index only while no recording is empty. Each row copies
-                            // only the name and values of the last sample, not its timestamp.
+                            // Empty recordings are left out, so a listView1 index is also a
+                            // storageData index. Each row copies only the name and values of the
+                            // last sample, not its timestamp.
                             foreach (List<HoleRow> holes in storageData)
                             {
                                 if (holes.Count != 0)
@@ -665,8 +669,8 @@ namespace Pack
                                 dt.Columns.Add(this.FindResource("lblExcelTime") as string);
 
                                 // Column names in a DataTable must be unique. Two recordings with
-                                // the same Name, or two empty recordings falling back to "A".."N",
-                                // make Columns.Add throw.
+                                // the same Name make Columns.Add throw. An empty recording's
+                                // columns carry its index, such as "2 A".
                                 foreach (List<HoleRow> holes in sqlProjects)
                                 {
                                     if(holes.Count > 0)
@@ -678,17 +682,18 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        dt.Columns.Add("A");
-                                        dt.Columns.Add("B");
-                                        dt.Columns.Add("C");
-                                        dt.Columns.Add("N");
+                                        int groupNo = sqlProjects.IndexOf(holes);
+                                        dt.Columns.Add(groupNo + " A");
+                                        dt.Columns.Add(groupNo + " B");
+                                        dt.Columns.Add(groupNo + " C");
+                                        dt.Columns.Add(groupNo + " N");
                                     }
                                 }
 
                                 // The row count and every timestamp come from the first recording,
                                 // so the recordings are read as if sample i were taken at the same
-                                // moment in each. Every recording needs at least count1 samples,
-                                // or sqlProjects[j][i] throws.
+                                // moment in each. A recording with fewer than count1 samples
+                                // leaves its later cells empty.
                                 for(int i = 0; i < count1; i++)
                                 {
                                     
@@ -699,6 +704,7 @@ namespace Pack
                                     dr2[1] = sqlProjects[0][i].TimeStamp.ToString("HH:mm:ss");
                                     for (int j = 0; j < count; j++)
                                     {
+                                        if (i >= sqlProjects[j].Count) continue;
                                         // Each recording j fills four adjacent columns after the
                                         // date and time columns. For example, j = 2 writes
                                         // Value1..Value4 into columns 10..13 (2 + 2*4 = 10).
@@ -796,10 +802,10 @@ namespace Pack
         /// </summary>
         private void zedControl1_MouseMove(object sender, Forms.MouseEventArgs e)
         {
-            Graphics g = LogZedControl1.CreateGraphics();
-            Graphics g1 = LogZedControl2.CreateGraphics();
-            Graphics g2 = LogZedControl3.CreateGraphics();
-            Graphics g3 = LogZedControl4.CreateGraphics();
+            LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
             LogZedControl1.Refresh();
             LogZedControl2.Refresh();
             LogZedControl3.Refresh();

@@ -172,10 +172,10 @@ namespace Pack
             // With no stored data, the X range defaults to now through now + storageCount + 1
             // seconds, i.e. a 61-second span. XDate is a struct, so AddSeconds changes only this
             // local copy.
-            XDate maxTime = new XDate(DateTime.Now);
             XDate minTime = new XDate(DateTime.Now);
-            minTime.AddSeconds(storageCount + 1);
-            if (storageData.Count != 0)
+            XDate maxTime = new XDate(DateTime.Now);
+            maxTime.AddSeconds(storageCount + 1);
+            if (pData1.Count != 0)
             {
                 // While the window is filling, the axis starts one second before the first point
                 // and ends storageCount seconds after it. For example, a first point at 10:00:00
@@ -183,28 +183,28 @@ namespace Pack
                 // first to last point.
                 if (storageData.Count < storageCount)
                 {
-                    maxTime = new XDate(pData1[0].X);
                     minTime = new XDate(pData1[0].X);
-                    minTime.AddSeconds(storageCount);
-                    maxTime.AddSeconds(-1);
+                    maxTime = new XDate(pData1[0].X);
+                    maxTime.AddSeconds(storageCount);
+                    minTime.AddSeconds(-1);
                 }
                 else
                 {
-                    maxTime = new XDate(pData1[0].X);
-                    minTime = new XDate(pData1[pData1.Count - 1].X);
+                    minTime = new XDate(pData1[0].X);
+                    maxTime = new XDate(pData1[pData1.Count - 1].X);
                 }
             }
-            LogZedControl1.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl1.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl2.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl2.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl3.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl3.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl4.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl4.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Max = maxTime;
 
             LogZedControl1.AxisChange();
             LogZedControl1.Refresh();
@@ -224,10 +224,9 @@ namespace Pack
             pData3 = new PointPairList();
             pData4 = new PointPairList();
 
-            // The loop length comes from recordData[0] while the values come from
-            // recordData[index]. The selected list therefore needs at least as many rows as the
-            // first one, and index must be in range.
-            for (int i = 0; i < recordData[0].Count; i++)
+            // The loop length and the values both come from recordData[index], and index must be
+            // in range.
+            for (int i = 0; i < recordData[index].Count; i++)
             {
                 HoleRow holeRow = recordData[index][i];
                 XDate time1 = new XDate(holeRow.TimeStamp);
@@ -258,29 +257,27 @@ namespace Pack
                 LogZedControl4.GraphPane.YAxis.Scale.Max = Common.GetYScalMax(pData4);
                 LogZedControl4.GraphPane.YAxis.Scale.Min = Common.GetYScalMin(pData4);
             }
-            XDate maxTime = new XDate(DateTime.Now);
             XDate minTime = new XDate(DateTime.Now);
-            minTime.AddSeconds(storageCount + 1);
+            XDate maxTime = new XDate(DateTime.Now);
+            maxTime.AddSeconds(storageCount + 1);
             // The X range runs from the first to the last point of L1, which assumes the rows are
             // in time order and that all four charts share the same timestamps.
-            if (recordData.Count != 0)
+            if (pData1.Count != 0)
             {
-                maxTime = new XDate(pData1[0].X);
-                minTime = new XDate(pData1[pData1.Count - 1].X);
+                minTime = new XDate(pData1[0].X);
+                maxTime = new XDate(pData1[pData1.Count - 1].X);
             }
-            // maxTime holds the left (minimum) bound and minTime the right one. The names are
-            // reversed relative to how they are used.
-            LogZedControl1.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl1.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl1.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl2.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl2.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl2.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl3.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl3.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl3.GraphPane.XAxis.Scale.Max = maxTime;
 
-            LogZedControl4.GraphPane.XAxis.Scale.Min = (double)maxTime;
-            LogZedControl4.GraphPane.XAxis.Scale.Max = (double)minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Min = minTime;
+            LogZedControl4.GraphPane.XAxis.Scale.Max = maxTime;
 
             // The fields were replaced above, so each curve must be pointed at its new list or it
             // keeps plotting the old one. This assumes the curve added in ALLZedControlClear is
@@ -501,13 +498,13 @@ namespace Pack
                             holeRows.Clear();
                             StorageProjectClass project = information.ElementAt(0);
                             // The whole buffer is replaced by the session data, one inner list per
-                            // meter, with no storageCount limit. The list view shows only each
-                            // meter's last sample.
-                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Transient, project);
+                            // meter that has samples, with no storageCount limit. The list view
+                            // shows only each meter's last sample.
+                            storageData = ownerWindow.dbManager.QueryRecordData(TableType.Transient, project).Where(r => r.Count != 0).ToList();
                             foreach (List<HoleRow> row in storageData)
                             {
-                                // Rows are added only for non-empty lists, while the selected list
-                                // index is later used directly as an index into storageData.
+                                // Rows are added only for non-empty lists, so the selected list
+                                // index matches its index into storageData.
                                 if (row.Count != 0)
                                 {
                                     HoleRow hole = row.Last();
@@ -620,8 +617,8 @@ namespace Pack
                                 ModelHandler<CsvData> modelHandler1 = new ModelHandler<CsvData>();
 
                                 List<CsvData> csvDatas1 = new List<CsvData>();
-                                // Row count and timestamps come from the first meter only, so
-                                // every meter must hold at least recordCount samples. The session
+                                // Row count and timestamps come from the first meter only, and a
+                                // meter with fewer samples leaves its cells empty. The session
                                 // must also contain at least one meter list, or indexing [0]
                                 // throws.
                                 int meterCount = transientData1.Count();
@@ -655,10 +652,11 @@ namespace Pack
                                     }
                                     else
                                     {
-                                        dataTable.Columns.Add("A");
-                                        dataTable.Columns.Add("B");
-                                        dataTable.Columns.Add("C");
-                                        dataTable.Columns.Add("N");
+                                        int groupNo = transientData1.IndexOf(rows);
+                                        dataTable.Columns.Add(groupNo + " A");
+                                        dataTable.Columns.Add(groupNo + " B");
+                                        dataTable.Columns.Add(groupNo + " C");
+                                        dataTable.Columns.Add(groupNo + " N");
                                     }
                                 }
                                 for (int i = 0; i < recordCount; i++)
@@ -669,6 +667,7 @@ namespace Pack
                                     dr[1] = transientData1[0][i].TimeStamp.ToString("HH:mm:ss");
                                     for (int j = 0; j < meterCount; j++)
                                     {
+                                        if (i >= transientData1[j].Count) continue;
                                         // Each meter owns four consecutive columns after the two
                                         // date/time columns: column = j * 4 + k + 2. For example,
                                         // the second meter (j = 1) puts Value3 (k = 2) in column 1
@@ -760,10 +759,10 @@ namespace Pack
         /// </summary>
         private void zedControl1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            LogZedControl1.CreateGraphics();
-            LogZedControl2.CreateGraphics();
-            LogZedControl3.CreateGraphics();
-            LogZedControl4.CreateGraphics();
+            LogZedControl1.CreateGraphics().Dispose();
+            LogZedControl2.CreateGraphics().Dispose();
+            LogZedControl3.CreateGraphics().Dispose();
+            LogZedControl4.CreateGraphics().Dispose();
             LogZedControl1.Refresh();
             LogZedControl2.Refresh();
             LogZedControl3.Refresh();
