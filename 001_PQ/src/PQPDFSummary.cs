@@ -35,15 +35,15 @@ namespace PQ
 
         public PQPDFSummary(PQ_Summary report)
         {
-            string directory = System.Environment.CurrentDirectory;
+            string directory = System.AppDomain.CurrentDomain.BaseDirectory;
 
-            // Fonts are loaded from a font folder under the process working directory, not the
-            // executable folder, so launching from another directory makes CreateFont fail here.
+            // Fonts are loaded from the font folder in the program's folder, whatever the working
+            // directory is.
             // IDENTITY_H with EMBEDDED embeds the glyphs so Chinese labels render without the
             // reader having the font.
-            fontArial = BaseFont.CreateFont(directory + "\\font\\ariblk.ttf", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
-            fontSimsun = BaseFont.CreateFont(directory + "\\font\\simsun.ttf", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
-            fontCalibri = BaseFont.CreateFont(directory + "\\font\\calibri.ttf", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
+            fontArial = BaseFont.CreateFont(System.IO.Path.Combine(directory, "font\\ariblk.ttf"), BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
+            fontSimsun = BaseFont.CreateFont(System.IO.Path.Combine(directory, "font\\simsun.ttf"), BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
+            fontCalibri = BaseFont.CreateFont(System.IO.Path.Combine(directory, "font\\calibri.ttf"), BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
 
             // SimSun is used as the generic base font because it covers both Latin and Chinese
             // glyphs.
@@ -143,9 +143,9 @@ namespace PQ
 
             table.AddCell(new Phrase(PQReport.lblClientCompany, getFont(FontEnum.Calibri, 10, true, true)));
 
-            // The logo is read from a path relative to the working directory; a missing file
-            // throws here and aborts the whole report.
-            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap("./Resource/logo.jpg");
+            // The logo is read from the program's folder; a missing file throws here and aborts
+            // the whole report.
+            System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Resource/logo.jpg"));
             float pw = 125.0F;  //图片宽度
             float ph = 50.0F;  //图片高度
             MemoryStream logoStream = new MemoryStream();

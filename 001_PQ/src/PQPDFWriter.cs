@@ -27,14 +27,13 @@ namespace PQ
         /// <param name="report"></param>
         public PQPDFWriter(PQ_EN50160 report)
         {
-            // Font paths are built from the current working directory, not the executable's
-            // folder, so the "font" subfolder must sit under whatever directory the process was
-            // started in, or CreateFont throws here.
-            String fontPath_Arial = System.Environment.CurrentDirectory;
+            // Font paths are built from the program's folder, so the "font" subfolder is found
+            // whatever the working directory is.
+            String fontPath_Arial = System.AppDomain.CurrentDomain.BaseDirectory;
             // IDENTITY_H with embedding on lets any glyph in the font be written, which the
             // Chinese labels need; the built-in standard fonts cannot show them.
-            fontArial = BaseFont.CreateFont(fontPath_Arial + "\\font\\ariblk.ttf", BaseFont.IDENTITY_H, true);
-            fontSimsun = BaseFont.CreateFont(fontPath_Arial + "\\font\\simsun.ttf", BaseFont.IDENTITY_H, true);
+            fontArial = BaseFont.CreateFont(System.IO.Path.Combine(fontPath_Arial, "font\\ariblk.ttf"), BaseFont.IDENTITY_H, true);
+            fontSimsun = BaseFont.CreateFont(System.IO.Path.Combine(fontPath_Arial, "font\\simsun.ttf"), BaseFont.IDENTITY_H, true);
             // All body and heading text uses the SimSun face; fontArial is loaded but no method
             // here uses it.
             baseFontSub = fontSimsun;
@@ -386,7 +385,7 @@ namespace PQ
         /// <param name="document"></param>
         public void TableEN50160ResultVolt(Document document)
         {
-            // A record for each phase is looked up separately; only phase A being null switches to
+            // A record for each phase is looked up separately; any phase being null switches to
             // the not-measured branch.
             MeasurementInfo infoA = PQReport.measurementInfos.Where(x => x.valueType == ValueType.Voltage).Where(x => x.phase == Phase.A).FirstOrDefault();
             MeasurementInfo infoB = PQReport.measurementInfos.Where(x => x.valueType == ValueType.Voltage).Where(x => x.phase == Phase.B).FirstOrDefault();
@@ -431,7 +430,7 @@ namespace PQ
             itemTable.AddCell(new Phrase(PQReport.strMeasured, baseFont));
             itemTable.AddCell(new Phrase(PQReport.strStatus, baseFont));
 
-            if (infoA == null)
+            if (infoA == null || infoB == null || infoC == null)
             {
                 // Fallback limits are ±10% and −15%/+10% of the rated voltage. For example, at 230
                 // V this gives 207.00-253.00 V and 195.50-253.00 V.
@@ -531,7 +530,7 @@ namespace PQ
 
             // The requirement and time-basis cells are added before this branch, so both branches
             // add only the last two cells to keep the row at four cells.
-            if (infoA == null)
+            if (infoA == null || infoB == null || infoC == null)
             {
                 itemTable.AddCell(new Phrase("----", baseFont));
                 itemTable.AddCell(new Phrase(PQReport.strStatusNotMeasured, baseFont));
@@ -666,7 +665,7 @@ namespace PQ
             MeasurementInfo infoC = PQReport.measurementInfos.Where(x => x.valueType == ValueType.VoltageTHD).Where(x => x.phase == Phase.C).FirstOrDefault();
             // Without THD data the limit is the literal 8.00%; with data it comes from
             // VHarmonicLimit[0], so the two cases may show different limits.
-            if (infoA == null)
+            if (infoA == null || infoB == null || infoC == null)
             {
                 itemTable.AddCell(new Phrase("THD", baseFont));
                 itemTable.AddCell(new Phrase("<8.00%", baseFont));
@@ -700,7 +699,7 @@ namespace PQ
                 infoB = PQReport.measurementInfos.Where(x => x.valueType == ValueType.VoltageHarmonic).Where(x => x.phase == Phase.B).Where(x => x.Number == i).FirstOrDefault();
                 infoC = PQReport.measurementInfos.Where(x => x.valueType == ValueType.VoltageHarmonic).Where(x => x.phase == Phase.C).Where(x => x.Number == i).FirstOrDefault();
 
-                if (infoA == null)
+                if (infoA == null || infoB == null || infoC == null)
                 {
                     itemTable.AddCell(new Phrase(i.ToString(), baseFont));
                     // The limit is printed even when there is no measured value for this order.

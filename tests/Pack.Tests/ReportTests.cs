@@ -103,6 +103,16 @@ namespace Pack.Tests
             return text.Substring(start, text.IndexOf(to) - start);
         }
 
+        // as after a save dialog has moved the working directory: the reports find their fonts
+        // and logo in the program's folder
+        static string CreateInTempDir(Action<string> create)
+        {
+            string path = System.IO.Path.GetTempFileName(), cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = System.IO.Path.GetTempPath();
+            try { create(path); } finally { Environment.CurrentDirectory = cwd; }
+            return path;
+        }
+
         static MeasurementInfo Add(List<MeasurementInfo> infos, PQType type, Phase phase, int count, Func<int, double> value, int number = 0)
         {
             MeasurementInfo info = new MeasurementInfo() { valueType = type, phase = phase, Number = number };
@@ -141,9 +151,7 @@ namespace Pack.Tests
             // THD keeps its 95 % value (rank 950 of 0..2.997) where the PDF prints it from
             Assert.Equal(2.85, thd.Measurement_95_Value, 6);
 
-            string path = System.IO.Path.GetTempFileName();
-            report.CreateReport(path);
-            string text = PdfText(path, out int pages);
+            string text = PdfText(CreateInTempDir(report.CreateReport), out int pages);
             Assert.Equal(5, pages);
             Assert.Contains("测试报告", text);
             // a row passes only when every phase passed: phase B fails the voltage and flicker rows
@@ -151,6 +159,12 @@ namespace Pack.Tests
             Assert.DoesNotContain("通过", Between(text, "电压变化", "不平衡"));
             // THD prints its 95 % value and its verdict
             Assert.Contains("THD<8.00%2.85%通过", text);
+
+            // a single-phase measurement: the three-phase voltage row reads as not measured
+            PQ_EN50160 single = new PQ_EN50160() { RatedVoltage = 230, strStatusNotMeasured = "未测量", strSupplyVoltageVariations = "电压变化", strFlickerSeverity = "闪变" };
+            Add(single.measurementInfos, PQType.Voltage, Phase.A, 10, i => 230);
+            single.Analysis();
+            Assert.Contains("未测量", Between(PdfText(CreateInTempDir(single.CreateReport), out _), "电压变化", "闪变"));
         }
 
         [Fact]
@@ -181,9 +195,7 @@ namespace Pack.Tests
             Assert.Equal(new[] { 3, 2.25, 0.75, 0.5 }, new[] { report.energyTotalKVARH, report.energyWeekDayKVARH, report.energyWeekEndKVARH, report.energyNightKVARH });
             Assert.Equal(0.5, report.powerAvgPFTotal, 6);
 
-            string path = System.IO.Path.GetTempFileName();
-            report.CreateReport(path);
-            string text = PdfText(path, out int pages);
+            string text = PdfText(CreateInTempDir(report.CreateReport), out int pages);
             Assert.Equal(1, pages);
             Assert.Contains("Site-42", text);
             Assert.Contains("WEEKDAYROW4.502.259.00", text);
