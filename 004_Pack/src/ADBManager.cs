@@ -218,10 +218,10 @@ namespace Pack
                                     // 334, "1.5" gives 1500. Text that fails to parse leaves vv at
                                     // 0, so the scaled value is 0.
                                     temphole.Value1d = vv * GetMultiple(int.Parse(dr["parametertype"].ToString()));
-                                    // Only Record takes its stamp from the row's time column.
-                                    // Inrush, Dips and Transient skip it and get evenly spread
-                                    // times below.
-                                    if (!havetime)
+                                    // Record takes its stamp from the row's time column.
+                                    // Inrush, Dips and Transient get evenly spread times below,
+                                    // and read it only to end a session that has no enddate.
+                                    if (!havetime || temp.EndTimeStamp == "")
                                     {
                                         temphole.TimeStamp = DateTime.Parse(Common.ConvertToTime(Common.TimeStampType.T13, long.Parse(dr["time"].ToString())));
                                     }
@@ -816,11 +816,10 @@ namespace Pack
 
             string s = string.Format("delete from {0} where {1} = {2}", parmid, tablename + "_id", name.ProjectId);
             SQLiteHelper.DbHelper.ExecuteSql(s);
-            // Matching on filename removes every session row with that name, not only this
-            // ProjectId. Inner single quotes are doubled to keep the literal intact, and SQLite
-            // accepts "==" as equality. The two deletes are separate statements, so a failure here
-            // leaves the values already removed.
-            string s1 = string.Format("delete from {0} where filename == '{1}'", tablename, (name.Project ?? "").Replace("'", "''"));
+            // The session row is matched on its id, as its values are above, so other sessions
+            // with the same file name stay. The two deletes are separate statements, so a failure
+            // here leaves the values already removed.
+            string s1 = string.Format("delete from {0} where id = {1}", tablename, name.ProjectId);
             SQLiteHelper.DbHelper.ExecuteSql(s1);
         }
 

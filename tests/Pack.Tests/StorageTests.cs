@@ -120,6 +120,11 @@ namespace Pack.Tests
             Assert.Equal("5.1|5.2|5.3|0.1", Values(arms[1]));
             // an inrush's values are spread over its span
             Assert.Equal(new[] { Local(T0), Local(T0 + 500) }, arms.Select(h => h.TimeStamp));
+            // with no enddate, over the span up to its last value's time
+            adb.SQLiteHelper.DbHelper.ExecuteSql($"insert into inrushdatabean values (8, 'inr-2', '349', 0, {T0}, null, 1, 'SN1', 50, 230)");
+            adb.SQLiteHelper.DbHelper.ExecuteSql("insert into inrushmeterdata values " + string.Join(",", Enumerable.Range(0, 8).Select(k => $"(8, 349, {k % 4 + 1}, '1', {T0 + k / 4 * 1000})")));
+            StorageProjectClass open = adb.QueryProject(TableType.Inrush).First(p => p.Project == "inr-2");
+            Assert.Equal(new[] { Local(T0), Local(T0 + 500) }, adb.QueryRecordData(TableType.Inrush, open)[0].Select(h => h.TimeStamp));
 
             // newest first; a Record session ends at its enddate, else at its last value
             List<StorageProjectClass> records = adb.QueryProject(TableType.Record);
@@ -135,6 +140,14 @@ namespace Pack.Tests
             Assert.Equal("0.95|0.91|1|", Values(data[1][1]));
             // kW are stored; the charts take W
             Assert.Equal(1500, data[0][0].Value1d);
+
+            // deleting a session leaves another of the same file name, and its values
+            adb.SQLiteHelper.DbHelper.ExecuteSql($"insert into sqldatabean values (3, 'rec-2', '334', 0, {T0 + 7200000}, null, 60, 'SN1', 50, 230)");
+            adb.SQLiteHelper.DbHelper.ExecuteSql("insert into sqlmeterdata values (3, 334, 1, '7', 0), (3, 334, 2, '7', 0), (3, 334, 3, '7', 0), (3, 334, 4, '7', 0)");
+            adb.DelectProject(TableType.Record, records[0]);
+            StorageProjectClass kept = adb.QueryProject(TableType.Record)[0];
+            Assert.Equal((3, "rec-2"), (kept.ProjectId, kept.Project));
+            Assert.Equal("7|7|7|7", Values(Assert.Single(Assert.Single(adb.QueryRecordData(TableType.Record, kept)))));
 
             // what WinStorage.IsDBFile relies on
             File.WriteAllText(path, "not a database, but a text file of more than a few bytes");
