@@ -375,14 +375,14 @@ namespace Pack
                             CurrentProject = selectPro;
                             // The loaded groups are kept in storageData because later actions read
                             // them. FilterData, the harmonic combos and the PDF report all work
-                            // from this list instead of querying again.
-                            storageData = ownerWindow.dbManager.QueryRecordData(dataType, selectPro);
+                            // from this list instead of querying again. Empty groups are left
+                            // out, so a button's number j is its group's index in storageData.
+                            storageData = ownerWindow.dbManager.QueryRecordData(dataType, selectPro).Where(g => g.Count != 0).ToList();
 
                             int j = 0;
                             foreach (var v in storageData)
                             {
-                                // Empty groups get no button and are skipped. The continue also
-                                // skips the j++ increment below.
+                                // Empty groups were left out above, so none is skipped here.
                                 if (v.Count == 0) {
                                     continue;
                                 }

@@ -191,13 +191,14 @@ namespace Pack
                             CurrentIndex = 0;
                             var item = list.ElementAt(0);
                             CurrentProject = item;
-                            storageData = ownerWindow.dbManager.QueryRecordData(dataType, item);
+                            // Empty columns are left out, so the reports never read a column
+                            // without rows.
+                            storageData = ownerWindow.dbManager.QueryRecordData(dataType, item).Where(g => g.Count != 0).ToList();
 
-                            // count advances once per non-empty column, including harmonic orders
-                            // H2 to H50 that get no button of their own. A button named "btn" +
-                            // count therefore carries its column's position in storageData as long
-                            // as no earlier column is empty, and the click handlers index
-                            // storageData with it.
+                            // count advances once per column, including harmonic orders H2 to H50
+                            // that get no button of their own. A button named "btn" + count
+                            // therefore carries its column's position in storageData, and the
+                            // click handlers index storageData with it.
                             int count = 0;
                             foreach (var datalog in storageData)
                             {
@@ -1404,8 +1405,8 @@ namespace Pack
                 int Unit = 1;
                 int UnitHour = 600 / Unit;
                 // Columns are found by the NickName of their first row. Find returns null when no
-                // column matches, and GetAvgVoltage then adds nothing for that quantity. A column
-                // with no rows makes this lambda throw.
+                // column matches, and GetAvgVoltage then adds nothing for that quantity. Columns
+                // with no rows were left out when the session was opened.
                 List<HoleRow> item = storageData.Find(o => o[0].NickName == "Hz");
                 GetAvgVoltage(ref report, item, PQ.ValueType.Frequency);
 
