@@ -92,7 +92,7 @@ namespace Pack
         double totalKWL1 = 0;
         /// <summary>
         /// These are the running sums for Energy, one per phase and quantity. They are reset when
-        /// Energy is selected.
+        /// a recording starts.
         /// </summary>
         double totalKVAL1 = 0;
         double totalKVARL1 = 0;
