@@ -382,10 +382,6 @@ namespace Pack
                             int j = 0;
                             foreach (var v in storageData)
                             {
-                                // Empty groups were left out above, so none is skipped here.
-                                if (v.Count == 0) {
-                                    continue;
-                                }
                                 // Only the last row of a group is copied into holeRows. Its Name
                                 // decides which kind of button the group gets.
                                 var maxValue = v.Last();

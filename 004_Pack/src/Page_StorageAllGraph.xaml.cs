@@ -202,10 +202,6 @@ namespace Pack
                             int count = 0;
                             foreach (var datalog in storageData)
                             {
-                                if (datalog.Count == 0)
-                                {
-                                    continue;
-                                }
                                 HoleRow hole = datalog.Last();
                                 // holeRows gets a new HoleRow filled with the last row's values,
                                 // not the row object from storageData.
